@@ -638,10 +638,24 @@ namespace ResultsFiles
         /// </summary>
         public int Compare(object? x, object? y)
         {
+            // Anything that is not a ListViewItem compares as equal (0), so the sort never throws
+            // on such input.
+            if (x is not ListViewItem itemX || y is not ListViewItem itemY)
+            {
+                return 0;
+            }
+
+            return CompareFiles((ResultFile)itemX.Tag, (ResultFile)itemY.Tag);
+        }
+
+        /// <summary>
+        /// Compares two files by the column of the view and the sort set. Every pair compares as
+        /// equal when no data is set.
+        /// </summary>
+        private int CompareFiles(ResultFile fileX, ResultFile fileY)
+        {
             int returnVal = 0;
-            // Anything that is not a ListViewItem compares as equal (0), as does every pair when
-            // no data is set, so the sort never throws on such input.
-            if (x is not ListViewItem itemX || y is not ListViewItem itemY || _resultsData == null)
+            if (_resultsData == null)
             {
                 return returnVal;
             }
@@ -649,15 +663,15 @@ namespace ResultsFiles
             switch (_resultsData.Display.FilesDisplayType)
             {
                 case ResultsDisplaySettings.DisplayType.ShortName:
-                    returnVal = Main.Sort("Name", (ResultFile)itemX.Tag, (ResultFile)itemY.Tag);
+                    returnVal = Main.Sort("Name", fileX, fileY);
                     break;
 
                 case ResultsDisplaySettings.DisplayType.LongName:
-                    returnVal = Main.Sort("Full Name", (ResultFile)itemX.Tag, (ResultFile)itemY.Tag);
+                    returnVal = Main.Sort("Full Name", fileX, fileY);
                     break;
 
                 case ResultsDisplaySettings.DisplayType.Details:
-                    returnVal = Main.Sort(_resultsData.Display.FilesSortColumn, (ResultFile)itemX.Tag, (ResultFile)itemY.Tag);
+                    returnVal = Main.Sort(_resultsData.Display.FilesSortColumn, fileX, fileY);
                     break;
             }
 
@@ -827,24 +841,19 @@ namespace ResultsFiles
         }
 
         /// <summary>
-        /// Applies the custom sort to the list, then detaches it again. Assigning this control as
-        /// the sorter makes the ListView call Compare, and clearing it afterwards stops later item
-        /// changes from triggering another sort. Sorting is set to None last so the ListView does
-        /// not try to re-sort on its own.
+        /// The virtual list draws row i from Files[i], so Files itself is put in the order of
+        /// Compare. The sort is stable, so entries that compare equal keep their order.
         /// </summary>
         private void HandleSort()
         {
-            lvwMain.ListViewItemSorter = null;
+            if (_resultsData == null)
+            {
+                return;
+            }
 
-            // get sort order
-            lvwMain.Sorting = _resultsData?.Display.FilesSortAscending ?? true ? SortOrder.Ascending : SortOrder.Descending;
-
-            // assign the custom sorter
-            lvwMain.ListViewItemSorter = this;
-
-            // then clear it (which seems to be required: https://stackoverflow.com/questions/3926623/c-how-to-remove-custom-sort-method-from-a-listview
-            lvwMain.ListViewItemSorter = null;
-            lvwMain.Sorting = SortOrder.None;
+            var sorted = _resultsData.Files.OrderBy(file => file, Comparer<ResultFile>.Create(CompareFiles)).ToList();
+            _resultsData.Files.Clear();
+            _resultsData.Files.AddRange(sorted);
         }
 
         private void FileOpen()

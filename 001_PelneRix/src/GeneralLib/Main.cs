@@ -120,7 +120,7 @@ public static class Main
     /// Centralized Error display message.
     /// </summary>
     /// <param name="ex"></param>
-    public static void ReportError (Exception ex)
+    public static void ReportError (this Exception ex)
     {
         ReportError (ex.Message);
     }
@@ -143,7 +143,7 @@ public static class Main
     /// default button is set properly.
     /// </summary>
     /// <param name="form"></param>
-    public static System.Windows.Forms.DialogResult ShowFormDialog (System.Windows.Forms.Form form)
+    public static System.Windows.Forms.DialogResult ShowFormDialog (this System.Windows.Forms.Form form)
     {
         // Clearing the active control first lets SelectNextControl start from the first tab stop.
         form.ActiveControl = null;

@@ -404,13 +404,11 @@ internal class TabPanel : Control
             // Only file drops are accepted; other data disables drag-hover switching until the
             // next drag enters.
             e.Effect = DragDropEffects.Copy;
-            e.DropImageType = DropImageType.Copy;
             _dragHoverEnabled = true;
         }
         else
         {
             e.Effect = DragDropEffects.None;
-            e.DropImageType = DropImageType.None;
             _dragHoverEnabled = false;
         }
     }

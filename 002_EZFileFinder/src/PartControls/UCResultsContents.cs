@@ -124,12 +124,12 @@ namespace EZFileFinder.PartControls
 
         private void tsbShortName_Click_1(object sender, EventArgs e)
         {
-            SetDisplayType(ResultsDisplaySettings.DisplayType.Short);
+            SetDisplayType(ResultsDisplaySettings.DisplayType.ShortName);
         }
 
         private void tsbLongName_Click_1(object sender, EventArgs e)
         {
-            SetDisplayType(ResultsDisplaySettings.DisplayType.Long);
+            SetDisplayType(ResultsDisplaySettings.DisplayType.LongName);
         }
 
         private void tsbDetails_Click_1(object sender, EventArgs e)
@@ -198,8 +198,8 @@ namespace EZFileFinder.PartControls
             if (_data == null)
                 return;
             tsbHeaders.Checked = _data.LastDisplay.ContentsHeaders;
-            tsbShortName.Checked = _data.LastDisplay.ContentsDisplayType == ResultsDisplaySettings.DisplayType.Short;
-            tsbLongName.Checked = _data.LastDisplay.ContentsDisplayType == ResultsDisplaySettings.DisplayType.Long;
+            tsbShortName.Checked = _data.LastDisplay.ContentsDisplayType == ResultsDisplaySettings.DisplayType.ShortName;
+            tsbLongName.Checked = _data.LastDisplay.ContentsDisplayType == ResultsDisplaySettings.DisplayType.LongName;
             tsbDetails.Checked = _data.LastDisplay.ContentsDisplayType == ResultsDisplaySettings.DisplayType.Details;
         }
 
@@ -302,9 +302,10 @@ namespace EZFileFinder.PartControls
                     LastDisplay.TextType.PlusFive => 5,
                     _ => 0,
                 };
-                // Highlight offsets come only from regex-type content searches. For other search
-                // types, lines are still listed but `keys` is empty.
-                if (data.SearchData.BuildContentsType() is SearchData.ContentMatchType.Regexp or SearchData.ContentMatchType.RegularExpression)
+                // Every pattern is searched as a regular expression (`BuildRegExp` escapes plain
+                // text), so highlight offsets come from the match types that look for the text,
+                // Any and All. For None, lines are still listed but `keys` is empty.
+                if (data.SearchData.BuildContentsType() is SearchData.ContentMatchType.Any or SearchData.ContentMatchType.All)
                     regexes = data.SearchData.BuildRegExp();
                 sb.Append(Properties.Resources.html_header);
                 sb.Append(data.LastDisplay.ContentsHeaders ? Properties.Resources.html_buttons : Properties.Resources.html_no_buttons);
@@ -320,11 +321,11 @@ namespace EZFileFinder.PartControls
 
                     switch (data.LastDisplay.ContentsDisplayType)
                     {
-                        case ResultsDisplaySettings.DisplayType.Short:
+                        case ResultsDisplaySettings.DisplayType.ShortName:
                             sb.Append($"<td>{EncodeText(ResultsFiles.Main.GetDisplayValue("Name", file))}</td>");
                             break;
 
-                        case ResultsDisplaySettings.DisplayType.Long:
+                        case ResultsDisplaySettings.DisplayType.LongName:
                             sb.Append($"<td>{EncodeText(ResultsFiles.Main.GetDisplayValue("Full Name", file))}</td>");
                             break;
 

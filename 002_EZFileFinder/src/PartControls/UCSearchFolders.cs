@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using PelneRix.Extensions;
 using EZFileFinder.Data;
 using EZFileFinder.Forms;
 using EZFileFinder.Options;
