@@ -1,15 +1,16 @@
 using System.Linq;
+using System.Reflection;
 
 namespace EZFileFinder.Tests;
 
 /// <summary>
-/// Reaches the program's controls and menus the way a user does.
+/// Reaches the program's controls, menus and dialogs the way a user does.
 /// </summary>
 internal static class UI
 {
-    public static T Find<T>(Control parent) where T : Control
+    public static T Find<T>(Control parent, string name = null) where T : Control
     {
-        return All(parent).OfType<T>().First();
+        return All(parent).OfType<T>().First(c => name == null || c.Name == name);
     }
 
     public static IEnumerable<Control> All(Control parent)
@@ -33,5 +34,86 @@ internal static class UI
         }
         item.PerformClick();
         Application.DoEvents();
+    }
+
+    /// <summary>
+    /// Clicks the control at a point, as the mouse does.
+    /// </summary>
+    public static void Click(Control control, Point point)
+    {
+        var args = new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0);
+        Call(control, "OnMouseDown", args);
+        Call(control, "OnMouseUp", args);
+        Application.DoEvents();
+    }
+
+    /// <summary>
+    /// Runs a method that is not public, such as the one a menu item calls after its dialog.
+    /// </summary>
+    public static object Call(object target, string method, params object[] args)
+    {
+        for (var type = target.GetType(); type != null; type = type.BaseType)
+        {
+            var info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (info != null)
+                return info.Invoke(target, args);
+        }
+        throw new MissingMethodException(target.GetType().Name, method);
+    }
+
+    public static object Field(object target, string field)
+    {
+        for (var type = target.GetType(); type != null; type = type.BaseType)
+        {
+            var info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (info != null)
+                return info.GetValue(target);
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    /// <summary>
+    /// Answers the next modal dialog from a timer, which runs inside the dialog's message loop.
+    /// </summary>
+    public static void OnNextDialog(Action<Form> answer)
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+            if (dialog == null)
+                return;
+            timer.Stop();
+            answer(dialog);
+        };
+        timer.Start();
+    }
+
+    /// <summary>
+    /// Closes any dialog still open after five seconds, so a job that asks what its test does not
+    /// answer fails the test instead of stopping the run.
+    /// </summary>
+    public static IDisposable CloseStrayDialogs()
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 5000 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                dialog.Close();
+        };
+        timer.Start();
+        return timer;
+    }
+
+    public static void Press(Form dialog, string buttonText)
+    {
+        All(dialog).OfType<Button>().First(b => b.Text == buttonText).PerformClick();
+    }
+
+    public static string NewFolder()
+    {
+        var folder = Path.Combine(Path.GetTempPath(), "ezff-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
     }
 }

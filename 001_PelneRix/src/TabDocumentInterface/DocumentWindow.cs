@@ -20,6 +20,8 @@ namespace PelneRix.TabDocumentInterface
 			_modifiedHandler = new ModifiedHandler.ModifiedHandler();
 			// Every state change refreshes the tab text and tooltip and the host title.
 			_modifiedHandler.StateChanged += _modifiedHandler_StateChanged;
+			// "Yes" to the question before a modified document closes saves it.
+			_modifiedHandler.SaveDocument += SaveDocument;
 			_undoHandler = new UndoHandler.UndoHandler();
 		}
 

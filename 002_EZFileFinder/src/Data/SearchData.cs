@@ -48,9 +48,13 @@ public class SearchData {
 
 	/// <summary>
 	/// The lists start empty, never null, so the Build methods can iterate them without null
-	/// checks.
+	/// checks. The patterns start empty as the boxes that show them do, so putting them in the
+	/// boxes is no change.
 	/// </summary>
 	public SearchData() {
+		FolderPath = string.Empty;
+		FileTypePattern = string.Empty;
+		ContentPattern = string.Empty;
 		FolderPaths = [];
 		FileTypePatterns = [];
 		ContentPatterns = [];
