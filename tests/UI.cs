@@ -80,7 +80,7 @@ internal static class UI
         var timer = new System.Windows.Forms.Timer { Interval = 50 };
         timer.Tick += (sender, e) =>
         {
-            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+            var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
             if (dialog == null)
                 return;
             timer.Stop();

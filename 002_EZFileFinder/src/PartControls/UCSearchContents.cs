@@ -190,9 +190,9 @@ public class UCSearchContents : UserControl
         {
             Height = newHeight;
             pnlComplex.Height = newHeight - pnlComplex.Top;
-            // The whole control height is stored, while Setup later reads ContentsComplexLength
-            // back as the list panel's height.
-            _data.SetPanelHeight(ListType.Contents, newHeight);
+            // The list panel's height is stored, which Setup reads back from
+            // ContentsComplexLength.
+            _data.SetPanelHeight(ListType.Contents, pnlComplex.Height);
             Modified?.Invoke(this);
         }
     }

@@ -133,7 +133,7 @@ public class UCSearchFolders : UserControl
             Height = panelBottom;
             pnlComplex.Height = panelBottom - pnlComplex.Top;
 
-            _data.SetPanelHeight(SearchData.ListType.Folders, panelBottom);
+            _data.SetPanelHeight(SearchData.ListType.Folders, pnlComplex.Height);
             Modified?.Invoke(this);
         }
     }
@@ -313,7 +313,6 @@ public class UCSearchFolders : UserControl
         // 
         // pnlComplex
         // 
-        pnlComplex.AutoSize = true;
         pnlComplex.Controls.Add(UctrlDragBar1);
         pnlComplex.Controls.Add(UctrlList1);
         pnlComplex.Dock = DockStyle.Top;

@@ -91,7 +91,7 @@ public class UCSearchTypes : global::System.Windows.Forms.UserControl
             {
                 Height = height;
                 pnlComplex.Height = height - pnlComplex.Top;
-                _data.SetPanelHeight(Data.SearchData.ListType.Types, height);
+                _data.SetPanelHeight(Data.SearchData.ListType.Types, pnlComplex.Height);
                 Modified?.Invoke(this);
             }
         }
@@ -204,7 +204,6 @@ public class UCSearchTypes : global::System.Windows.Forms.UserControl
         // 
         // pnlComplex
         //
-        pnlComplex.AutoSize = true;
         pnlComplex.Controls.Add(UctrlDragBar1);
         pnlComplex.Controls.Add(UctrlList1);
         pnlComplex.Dock = DockStyle.Top;
