@@ -188,11 +188,17 @@ namespace PelneRix.TabDocumentInterface
 		/// <summary>
 		/// Mono's tool strip panel neither undocks a strip that joins it (a status strip docks at
 		/// the bottom by default) nor moves it from where it was put, so it goes to the panel's start.
+		/// The panel also stacks the strip's items, which leaves a status strip's spring label at its
+		/// set width, so a status strip gets its table layout back.
 		/// </summary>
 		private void BottomToolStripPanel_ControlAdded(object sender, System.Windows.Forms.ControlEventArgs e)
 		{
 			e.Control.Dock = System.Windows.Forms.DockStyle.None;
 			e.Control.Location = System.Drawing.Point.Empty;
+			if (e.Control is System.Windows.Forms.StatusStrip statusStrip)
+			{
+				statusStrip.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.Table;
+			}
 		}
 
 		private void newToolStripMenuItem_Click(object sender, EventArgs e)

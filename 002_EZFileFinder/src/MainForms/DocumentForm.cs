@@ -162,6 +162,13 @@ internal partial class DocumentForm : PelneRix.TabDocumentInterface.DocumentWind
             return null;
         }
 
+        // Without a folder there is nothing to walk, so the job runs with no data and ends at once.
+        if (_data.SearchData.BuildDirsQueue().Count == 0)
+        {
+            ucSearch1.ReportNoSearchFolder();
+            return null;
+        }
+
         _data.ProcessStats.Clear();
         _data.ResultMessages = null;
 

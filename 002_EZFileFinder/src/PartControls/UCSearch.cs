@@ -30,6 +30,7 @@ public partial class UCSearch : UserControl
     }
     public void ReportNoSearchFolder()
     {
+        PelneRix.GeneralLib.Main.ReportMessage("A search folder is needed: enter one under Folders.");
     }
     private Data.Data? _data;
 
