@@ -105,6 +105,17 @@ internal static class UI
         return timer;
     }
 
+    /// <summary>
+    /// Answers Mono's Save dialog with a file name and a file type.
+    /// </summary>
+    public static void SaveAs(Form dialog, string path, int fileType = 0)
+    {
+        var boxes = All(dialog).Where(c => c.GetType() == typeof(ComboBox)).Cast<ComboBox>().ToList();
+        boxes.Single(b => b.DropDownStyle == ComboBoxStyle.DropDownList).SelectedIndex = fileType;
+        boxes.Single(b => b.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+        Press(dialog, "Save");
+    }
+
     public static void Press(Form dialog, string buttonText)
     {
         All(dialog).OfType<Button>().First(b => b.Text == buttonText).PerformClick();

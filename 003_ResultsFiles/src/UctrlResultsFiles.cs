@@ -27,6 +27,8 @@ namespace ResultsFiles
         private readonly PrintDocument _printDocument;
         private PageSettings _printPageSettings;
         private PrinterSettings _printPrinterSettings;
+        private string[] _printLines = [];
+        private int _printLine;
 
         private IContainer? components;
         private ListView lvwMain;
@@ -88,6 +90,8 @@ namespace ResultsFiles
 
             _undoHandler = new UndoHandler();
             _printDocument = new PrintDocument();
+            _printDocument.BeginPrint += _printDocument_BeginPrint;
+            _printDocument.PrintPage += _printDocument_PrintPage;
             _printPageSettings = new PageSettings();
             _printPrinterSettings = new PrinterSettings();
         }
@@ -243,9 +247,10 @@ namespace ResultsFiles
             }
 
             // Headers are rebuilt first so the arrow image follows the new direction, then rows
-            // are re-sorted and the choice is saved as the last display.
+            // are re-sorted (SetupItems also drops the rows cached in the old order) and the
+            // choice is saved as the last display.
             SetupColumnHeaders();
-            HandleSort();
+            SetupItems();
             DisplayChanged();
         }
 
@@ -539,6 +544,38 @@ namespace ResultsFiles
                 // This will finally print the document.
                 _printDocument.Print();
             }
+        }
+
+        /// <summary>
+        /// The lines to print are taken once per print, so a preview and the print that follows
+        /// each start from the first line.
+        /// </summary>
+        private void _printDocument_BeginPrint(object sender, PrintEventArgs e)
+        {
+            _printLines = _resultsData == null
+                ? []
+                : GetString(_resultsData.Files, SeparatorType.Tab).Split([Environment.NewLine], StringSplitOptions.RemoveEmptyEntries);
+            _printLine = 0;
+        }
+
+        /// <summary>
+        /// Prints the list as it is shown: the column titles, then one line a row, with a tab stop
+        /// at each column's width, as many lines as fit a page, page after page.
+        /// </summary>
+        private void _printDocument_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            using var format = new StringFormat();
+            format.SetTabStops(0, lvwMain.Columns.Cast<ColumnHeader>().Select(col => (float)col.Width).ToArray());
+            var lineHeight = lvwMain.Font.GetHeight(e.Graphics);
+            float y = e.MarginBounds.Top;
+            while (_printLine < _printLines.Length && y + lineHeight <= e.MarginBounds.Bottom)
+            {
+                e.Graphics.DrawString(_printLines[_printLine], lvwMain.Font, Brushes.Black, e.MarginBounds.Left, y, format);
+                _printLine++;
+                y += lineHeight;
+            }
+
+            e.HasMorePages = _printLine < _printLines.Length;
         }
 
         private void tsbSave_Click_1(object sender, EventArgs e)
@@ -1039,6 +1076,7 @@ namespace ResultsFiles
 
                 _undoHandler.UndoEndTrans();
                 lvwMain.VirtualListSize = _resultsData.Files.Count;
+                SetupItems();
                 Modified?.Invoke(this);
             }
         }
