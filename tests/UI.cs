@@ -90,16 +90,19 @@ internal static class UI
     }
 
     /// <summary>
-    /// Closes any dialog still open after five seconds, so a job that asks what its test does not
-    /// answer fails the test instead of stopping the run.
+    /// Closes any dialog still open at two ticks five seconds apart, so a job that asks what its
+    /// test does not answer fails the test instead of stopping the run.
     /// </summary>
     public static IDisposable CloseStrayDialogs()
     {
         var timer = new System.Windows.Forms.Timer { Interval = 5000 };
+        var seen = new List<Form>();
         timer.Tick += (sender, e) =>
         {
-            foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            var open = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+            foreach (var dialog in open.Intersect(seen))
                 dialog.Close();
+            seen = open;
         };
         timer.Start();
         return timer;

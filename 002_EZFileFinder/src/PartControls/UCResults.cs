@@ -98,6 +98,9 @@ namespace EZFileFinder.PartControls
             {
                 SplitContainer1.Orientation = Orientation.Vertical;
             }
+            // The distance is now measured along the other axis, where it may leave no room for
+            // the contents pane.
+            CheckMinSplitterPos();
             Modified?.Invoke(this);
         }
 
