@@ -10,14 +10,11 @@ namespace EZFileFinder.Tests;
 /// <summary>
 /// The contents pane: the page it builds of the files the results list hands it, and its toolbar.
 /// </summary>
-public class ContentsPaneTests : IDisposable
+public class ContentsPaneTests : UITest
 {
-    private readonly MainForm _form = new();
-    private readonly string _folder = UI.NewFolder();
-    private readonly IDisposable _watchdog = UI.CloseStrayDialogs();
     private readonly DocumentForm _document;
     private readonly UCResultsContents _contents;
-    private readonly Data.LastDisplay _saved = EZFileFinder.Options.Options.MyOptions.LastDisplay1.Clone();
+    private readonly EZFileFinder.Data.LastDisplay _saved = EZFileFinder.Options.Options.MyOptions.LastDisplay1.Clone();
 
     public ContentsPaneTests()
     {
@@ -25,21 +22,16 @@ public class ContentsPaneTests : IDisposable
         lines[4] = "a <Needle> & more";
         File.WriteAllLines(Path.Combine(_folder, "long.txt"), lines);
         File.WriteAllText(Path.Combine(_folder, "short.txt"), "needle first\nsecond\n");
-        _form.Show();
-        UI.ClickMenu(_form, "File", "New");
-        var tabs = UI.Find<TabContainer>(_form);
-        _document = (DocumentForm)tabs.TabPageFromIndex(0).Content;
+        _document = NewDocument();
         UI.Find<TabControl>(_document, "tclOne").SelectedIndex = 1;
-        ((Data.Data)UI.Field(_document, "_data")).SearchData.ContentPattern = "needle";
+        Data(_document).SearchData.ContentPattern = "needle";
         UI.Find<UCResults>(_document).AddFiles(new[] { "long.txt", "short.txt" }.Select(name => new ResultFile(Path.Combine(_folder, name))).ToList());
         _contents = UI.Find<UCResultsContents>(_document);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        _watchdog.Dispose();
-        _form.Dispose();
-        Directory.Delete(_folder, true);
+        base.Dispose();
         EZFileFinder.Options.Options.MyOptions.LastDisplay1 = _saved;
     }
 

@@ -11,34 +11,8 @@ namespace EZFileFinder.Tests;
 /// The document jobs of the main window: new, edit, save, open, recent, close, containing folder,
 /// many tabs, help.
 /// </summary>
-public class DocumentTests : IDisposable
+public class DocumentTests : UITest
 {
-    private readonly MainForm _form = new();
-    private readonly string _folder = UI.NewFolder();
-    private readonly IDisposable _watchdog = UI.CloseStrayDialogs();
-
-    public DocumentTests()
-    {
-        _form.Show();
-    }
-
-    public void Dispose()
-    {
-        _watchdog.Dispose();
-        _form.Dispose();
-        Directory.Delete(_folder, true);
-    }
-
-    private TabContainer Tabs => UI.Find<TabContainer>(_form);
-
-    private DocumentForm Active => (DocumentForm)Tabs.TabPageFromIndex(Tabs.GetActiveIndex()).Content;
-
-    private DocumentForm NewDocument()
-    {
-        UI.ClickMenu(_form, "File", "New");
-        return Active;
-    }
-
     private static void TypeFolder(DocumentForm document, string folder)
     {
         UI.Find<TextBox>(UI.Find<UCSearchFolders>(document), "txtItem").Text = folder;
@@ -91,11 +65,11 @@ public class DocumentTests : IDisposable
         var tab = Tabs.TabPageFromIndex(0);
         Assert.Equal("one.ezff", tab.Text);
         Assert.Equal(path, tab.Tooltip);
-        Assert.Equal(_folder, XmlFile.ObjectFromXMLFile<Data.Data>(path).SearchData.FolderPath);
+        Assert.Equal(_folder, XmlFile.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.FolderPath);
         TypeFolder(document, "/elsewhere");
         UI.ClickMenu(_form, "File", "Save All");
         Assert.Equal("one.ezff", tab.Text);
-        Assert.Equal("/elsewhere", XmlFile.ObjectFromXMLFile<Data.Data>(path).SearchData.FolderPath);
+        Assert.Equal("/elsewhere", XmlFile.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.FolderPath);
     }
 
     [Fact]
@@ -113,7 +87,7 @@ public class DocumentTests : IDisposable
         Assert.NotSame(document, opened);
         Assert.Equal(_folder, UI.Find<TextBox>(UI.Find<UCSearchFolders>(opened), "txtItem").Text);
         Assert.Equal(1, UI.Find<TabControl>(opened, "tclOne").SelectedIndex);
-        Assert.Equal(_folder, ((Data.Data)UI.Field(opened, "_data")).Results.Files.Single().FullName);
+        Assert.Equal(_folder, Data(opened).Results.Files.Single().FullName);
 
         var text = Path.Combine(_folder, "notes.txt");
         File.WriteAllText(text, "not a search");
@@ -148,7 +122,7 @@ public class DocumentTests : IDisposable
         UI.ClickMenu(_form, "File", "Close");
 
         Assert.Equal(0, Tabs.TabPageCount);
-        Assert.Equal(_folder, XmlFile.ObjectFromXMLFile<Data.Data>(path).SearchData.FolderPath);
+        Assert.Equal(_folder, XmlFile.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.FolderPath);
     }
 
     [Fact]

@@ -13,11 +13,8 @@ namespace EZFileFinder.Tests;
 /// The results list of a document: views, columns, sort, list and file operations, undo,
 /// refresh, export, show files and print.
 /// </summary>
-public class ResultsListTests : IDisposable
+public class ResultsListTests : UITest
 {
-    private readonly MainForm _form = new();
-    private readonly string _folder = UI.NewFolder();
-    private readonly IDisposable _watchdog = UI.CloseStrayDialogs();
     private readonly DocumentForm _document;
     private readonly UctrlResultsFiles _results;
     private readonly ListView _list;
@@ -28,26 +25,21 @@ public class ResultsListTests : IDisposable
         File.WriteAllText(Path.Combine(_folder, "a.log"), new string('a', 10));
         File.WriteAllText(Path.Combine(_folder, "c.txt"), new string('c', 20));
         Directory.CreateDirectory(Path.Combine(_folder, "dir"));
-        _form.Show();
-        _document = NewDocument();
+        _document = ResultsDocument();
         UI.Find<UCResults>(_document).AddFiles(new[] { "b.txt", "a.log", "c.txt", "dir" }.Select(name => new ResultFile(Path.Combine(_folder, name))).ToList());
         _results = UI.Find<UctrlResultsFiles>(_document);
         _list = UI.Find<ListView>(_results, "lvwMain");
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        _watchdog.Dispose();
-        _form.Dispose();
-        Directory.Delete(_folder, true);
+        base.Dispose();
         ((IOptions)ResultsFiles.Main.Options).ClassReset();
     }
 
-    private DocumentForm NewDocument()
+    private DocumentForm ResultsDocument()
     {
-        UI.ClickMenu(_form, "File", "New");
-        var tabs = UI.Find<TabContainer>(_form);
-        var document = (DocumentForm)tabs.TabPageFromIndex(tabs.GetActiveIndex()).Content;
+        var document = NewDocument();
         UI.Find<TabControl>(document, "tclOne").SelectedIndex = 1;
         return document;
     }
@@ -87,7 +79,7 @@ public class ResultsListTests : IDisposable
         Assert.Equal(["Name", "Size", "Modified Date", "Extension"], Columns(_list));
         _list.Columns[1].Width = 77;
 
-        var next = UI.Find<ListView>(UI.Find<UctrlResultsFiles>(NewDocument()), "lvwMain");
+        var next = UI.Find<ListView>(UI.Find<UctrlResultsFiles>(ResultsDocument()), "lvwMain");
         Assert.Equal(["Name", "Size", "Modified Date", "Extension"], Columns(next));
         Assert.Equal(77, next.Columns[1].Width);
     }
@@ -151,7 +143,7 @@ public class ResultsListTests : IDisposable
         Assert.Contains("c.txt", Rows);
     }
 
-    private ResultsData ResultsData() => ((Data.Data)UI.Field(_document, "_data")).Results;
+    private ResultsData ResultsData() => Data(_document).Results;
 
     [Fact]
     public void ExportWritesTheListInTheChosenFormat()

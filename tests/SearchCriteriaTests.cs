@@ -10,42 +10,23 @@ namespace EZFileFinder.Tests;
 /// The Search Options page: folders, file types, contents, additional criteria, recent and
 /// favourite entries, and Tools > Options.
 /// </summary>
-public class SearchCriteriaTests : IDisposable
+public class SearchCriteriaTests : UITest
 {
-    private readonly MainForm _form = new();
-    private readonly string _folder = UI.NewFolder();
-    private readonly IDisposable _watchdog = UI.CloseStrayDialogs();
     private DocumentForm _document;
 
     public SearchCriteriaTests()
     {
-        _form.Show();
         _document = NewDocument();
     }
 
-    public void Dispose()
-    {
-        _watchdog.Dispose();
-        _form.Dispose();
-        Directory.Delete(_folder, true);
-    }
-
-    private Data.SearchData Search => ((Data.Data)UI.Field(_document, "_data")).SearchData;
-
-    private DocumentForm NewDocument()
-    {
-        UI.ClickMenu(_form, "File", "New");
-        var tabs = UI.Find<TabContainer>(_form);
-        return (DocumentForm)tabs.TabPageFromIndex(tabs.GetActiveIndex()).Content;
-    }
+    private EZFileFinder.Data.SearchData Search => Data(_document).SearchData;
 
     private DocumentForm SaveAndReopen()
     {
         var path = Path.Combine(_folder, "search.ezff");
         UI.Call(_document, "MyDoSaveDocument", path);
         _form.OpenDocument(path);
-        var tabs = UI.Find<TabContainer>(_form);
-        return (DocumentForm)tabs.TabPageFromIndex(tabs.GetActiveIndex()).Content;
+        return Active;
     }
 
     private static void ListMode(Control section)
@@ -118,7 +99,7 @@ public class SearchCriteriaTests : IDisposable
         UI.Call(UI.Find<RadioButton>(contents, "optNone"), "OnClick", EventArgs.Empty);
         Assert.True(Search.UseRegex);
         Assert.Equal(["a.b"], Search.ContentPatterns);
-        Assert.Equal(Data.SearchData.ContentMatchType.None, Search.BuildContentsType());
+        Assert.Equal(EZFileFinder.Data.SearchData.ContentMatchType.None, Search.BuildContentsType());
         Assert.Matches(Search.BuildRegExp().Single(), "a-b");
     }
 
@@ -144,10 +125,10 @@ public class SearchCriteriaTests : IDisposable
         UI.Call(secondSize, "OnValidated", EventArgs.Empty);
 
         Assert.True(UI.Find<DateTimePicker>(additional, "dtpAdvDateTo").Enabled);
-        Assert.Equal(Data.SearchData.SizeComparison.Between, Search.SizeType);
+        Assert.Equal(EZFileFinder.Data.SearchData.SizeComparison.Between, Search.SizeType);
         Assert.Equal(2048, Search.SizeOneReal);
         Assert.Equal(3072, Search.SizeTwoReal);
-        Assert.Equal(Data.SearchData.DateField.Created, Search.DateType);
+        Assert.Equal(EZFileFinder.Data.SearchData.DateField.Created, Search.DateType);
         Assert.Equal(new DateTime(2024, 1, 2), Search.DateOne.Date);
         Assert.True(Search.HiddenFiles);
         Assert.False(Search.SystemFiles);

@@ -9,38 +9,18 @@ namespace EZFileFinder.Tests;
 /// <summary>
 /// Running a search: Play, Pause, Stop, the found files and the messages.
 /// </summary>
-public class SearchJobTests : IDisposable
+public class SearchJobTests : UITest
 {
-    private readonly MainForm _form = new();
-    private readonly string _root = UI.NewFolder();
-    private readonly IDisposable _watchdog = UI.CloseStrayDialogs();
-
-    public SearchJobTests()
-    {
-        _form.Show();
-    }
-
-    public void Dispose()
-    {
-        _watchdog.Dispose();
-        _form.Dispose();
-        Directory.Delete(_root, true);
-    }
-
     private JobStatusStrip Strip => UI.Find<JobStatusStrip>(_form);
 
-    private DocumentForm NewDocument(params string[] folders)
+    private DocumentForm SearchDocument(params string[] folders)
     {
-        UI.ClickMenu(_form, "File", "New");
-        var tabs = UI.Find<TabContainer>(_form);
-        var document = (DocumentForm)tabs.TabPageFromIndex(tabs.GetActiveIndex()).Content;
+        var document = NewDocument();
         Search(document).FolderComplex = true;
         Search(document).FolderPaths.AddRange(folders);
         Search(document).IncludeSubfolders = true;
         return document;
     }
-
-    private static Data.Data Data(DocumentForm document) => (Data.Data)UI.Field(document, "_data");
 
     private static Data.SearchData Search(DocumentForm document) => Data(document).SearchData;
 
@@ -65,7 +45,7 @@ public class SearchJobTests : IDisposable
 
     private string File(string name, string text, DateTime? modified = null)
     {
-        var path = Path.Combine(_root, name);
+        var path = Path.Combine(_folder, name);
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         System.IO.File.WriteAllText(path, text);
         if (modified != null)
@@ -83,7 +63,7 @@ public class SearchJobTests : IDisposable
         File(".hidden.txt", "hello");
         File("old.txt", "hello", new DateTime(2020, 1, 1));
         File("sub/d.txt", "HELLO");
-        var document = NewDocument(_root);
+        var document = SearchDocument(_folder);
         var search = Search(document);
         search.TypesComplex = true;
         search.FileTypePatterns.Add("*.txt");
@@ -108,7 +88,7 @@ public class SearchJobTests : IDisposable
     {
         File("a.txt", "a");
         File("sub/b.txt", "b");
-        var document = NewDocument(_root);
+        var document = SearchDocument(_folder);
 
         Run(document);
 
@@ -121,7 +101,7 @@ public class SearchJobTests : IDisposable
     {
         for (var i = 0; i < 1000; i++)
             File($"d{i % 20}/f{i}.txt", "x");
-        var document = NewDocument(_root);
+        var document = SearchDocument(_folder);
         var handler = document.JobHandler;
 
         handler.Play();
@@ -143,7 +123,7 @@ public class SearchJobTests : IDisposable
     [Fact]
     public void TheMessageOpensTheJobMessagesWhichClearAndOkEmpty()
     {
-        var document = NewDocument(_root);
+        var document = SearchDocument(_folder);
         Run(document);
         string shown = null;
 
@@ -159,18 +139,16 @@ public class SearchJobTests : IDisposable
     public void EachDocumentRunsItsOwnSearchAndTheStripFollowsTheActiveTab()
     {
         File("a.txt", "a");
-        var first = NewDocument(_root);
-        var second = NewDocument(Path.Combine(_root, "none"));
-        var tabs = UI.Find<TabContainer>(_form);
-
+        var first = SearchDocument(_folder);
+        var second = SearchDocument(Path.Combine(_folder, "none"));
         Run(second);
-        tabs.SetActiveTab(0);
+        Tabs.SetActiveTab(0);
         Assert.Equal("", Strip.Items[3].Text ?? "");
         Run(first);
         Assert.Equal(["a.txt"], Found(first));
         Assert.Empty(Found(second));
 
-        tabs.SetActiveTab(1);
+        Tabs.SetActiveTab(1);
         Assert.Same(second.JobHandler, Strip.ActiveJobHandler);
         Assert.Equal(second.JobHandler.Message, Strip.Items[3].Text);
     }
@@ -179,7 +157,7 @@ public class SearchJobTests : IDisposable
     public void AFolderThatCannotBeListedIsAnErrorAndTheWalkGoesOn()
     {
         File("a.txt", "a");
-        var document = NewDocument(Path.Combine(_root, "missing"), _root);
+        var document = SearchDocument(Path.Combine(_folder, "missing"), _folder);
 
         Run(document);
 
@@ -205,12 +183,12 @@ public class SearchJobTests : IDisposable
     public void TheRunsMessagesAndStatsAreSavedWithTheDocument()
     {
         File("a.txt", "a");
-        var document = NewDocument(_root);
+        var document = SearchDocument(_folder);
         Run(document);
-        var path = Path.Combine(_root, "run.ezff");
+        var path = Path.Combine(_folder, "run.ezff");
 
         UI.Call(document, "MyDoSaveDocument", path);
-        var saved = PelneRix.GeneralLib.Main.ObjectFromXMLFile<Data.Data>(path);
+        var saved = PelneRix.GeneralLib.Main.ObjectFromXMLFile<EZFileFinder.Data.Data>(path);
 
         Assert.Equal(Data(document).ResultMessages, saved.ResultMessages);
         Assert.Matches("^Started .*\nFinished ", saved.ResultMessages);
