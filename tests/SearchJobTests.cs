@@ -107,8 +107,10 @@ public class SearchJobTests : UITest
         handler.Play();
         handler.Pause();
         Assert.Equal([true, false, true], Strip.Items.Cast<ToolStripItem>().Take(3).Select(b => b.Enabled));
-        var stats = Data(document).ProcessStats.ItemsProcessed;
         Thread.Sleep(200);
+        Application.DoEvents();
+        var stats = Data(document).ProcessStats.ItemsProcessed;
+        Thread.Sleep(300);
         Application.DoEvents();
         Assert.Equal(stats, Data(document).ProcessStats.ItemsProcessed);
         Assert.True(handler.IsJobRunning());

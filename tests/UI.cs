@@ -73,16 +73,21 @@ internal static class UI
     }
 
     /// <summary>
-    /// Answers the next modal dialog from a timer, which runs inside the dialog's message loop.
+    /// Answers the next modal dialog from a timer, which runs inside the dialog's message loop. The
+    /// dialog is answered at the tick after the one that first sees it, once it has set itself up.
     /// </summary>
     public static void OnNextDialog(Action<Form> answer)
     {
-        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        Form seen = null;
         timer.Tick += (sender, e) =>
         {
             var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-            if (dialog == null)
+            if (dialog == null || dialog != seen)
+            {
+                seen = dialog;
                 return;
+            }
             timer.Stop();
             answer(dialog);
         };
@@ -109,10 +114,12 @@ internal static class UI
     }
 
     /// <summary>
-    /// Answers Mono's Save dialog with a file name and a file type.
+    /// Answers Mono's Save dialog with a file type and a full file name. The dialog is first taken
+    /// to the "Personal" place: it refuses any name while it shows a place with no folder on disk.
     /// </summary>
     public static void SaveAs(Form dialog, string path, int fileType = 0)
     {
+        Call(All(dialog).First(c => c.Text == "Personal"), "OnClick", EventArgs.Empty);
         var boxes = All(dialog).Where(c => c.GetType() == typeof(ComboBox)).Cast<ComboBox>().ToList();
         boxes.Single(b => b.DropDownStyle == ComboBoxStyle.DropDownList).SelectedIndex = fileType;
         boxes.Single(b => b.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
