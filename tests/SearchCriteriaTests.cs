@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using EZFileFinder.MainForms;
 using EZFileFinder.PartControls;
 using PelneRix.TabControl;
@@ -66,6 +67,21 @@ public class SearchCriteriaTests : UITest
     }
 
     [Fact]
+    public void AFolderPastedAgainIsNotListedTwice()
+    {
+        var folders = UI.Find<UCSearchFolders>(_document);
+        ListMode(folders);
+        var box = UI.Find<TextBox>(folders, "txtItem");
+        box.Text = "/a";
+        Key(box, Keys.Enter);
+
+        Clipboard.SetFileDropList(new StringCollection { "/a", "/b" });
+        Key(UI.Find<ListView>(folders, "lvwListMain"), Keys.Control | Keys.V);
+
+        Assert.Equal(["/a", "/b"], Search.FolderPaths);
+    }
+
+    [Fact]
     public void FileTypesTakeOneMaskOrAListOfMasks()
     {
         var types = UI.Find<UCSearchTypes>(_document);
@@ -101,6 +117,26 @@ public class SearchCriteriaTests : UITest
         Assert.Equal(["a.b"], Search.ContentPatterns);
         Assert.Equal(EZFileFinder.Data.SearchData.ContentMatchType.None, Search.BuildContentsType());
         Assert.Matches(Search.BuildRegExp().Single(), "a-b");
+    }
+
+    [Fact]
+    public void ClearingFindTextDropsTheCriterion()
+    {
+        var box = UI.Find<TextBox>(UI.Find<UCSearchContents>(_document), "txtItem");
+        box.Text = "old";
+        UI.Call(box, "OnValidated", EventArgs.Empty);
+        box.Text = "";
+        UI.Call(box, "OnValidated", EventArgs.Empty);
+
+        Assert.Equal("", Search.ContentPattern);
+        Assert.Empty(Search.BuildRegExp());
+    }
+
+    [Fact]
+    public void ClosingTheWindowLeavesAnUntouchedSearchUnmodified()
+    {
+        Assert.Empty(UI.DialogsShownBy(_form.Close));
+        Assert.False(_form.Visible);
     }
 
     [Fact]
@@ -155,6 +191,25 @@ public class SearchCriteriaTests : UITest
         UI.Find<Button>(folders, "favourite").PerformClick();
         Assert.Equal(value, box.Text);
         MyOptions.MyOptions.FavsFolders.Remove(value);
+    }
+
+    [Fact]
+    public void PastingIntoARecentListKeepsItNewestFirstAndAtMostTen()
+    {
+        var recent = MyOptions.MyOptions.RecentContents;
+        var before = recent.ToList();
+        Clipboard.SetText(string.Join("\r\n", Enumerable.Range(1, 12).Select(i => "pasted" + i)));
+        UI.OnNextDialog(dialog =>
+        {
+            Key(UI.Find<ListView>(dialog), Keys.Control | Keys.V);
+            UI.Press(dialog, "Cancel");
+        });
+
+        UI.Find<Button>(UI.Find<UCSearchContents>(_document), "recent").PerformClick();
+
+        Assert.Equal(Enumerable.Range(3, 10).Reverse().Select(i => "pasted" + i), recent);
+        recent.Clear();
+        recent.AddRange(before);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using EZFileFinder.MainForms;
+using EZFileFinder.PartControls;
 using PelneRix.BackgroundJobHandler;
 using PelneRix.TabControl;
 using Xunit;
@@ -74,6 +75,8 @@ public class SearchJobTests : UITest
         search.SizeOneType = EZFileFinder.Data.SearchData.SizeUnit.KiloByte;
         search.Date = true;
         search.DateOne = search.DateTwo = DateTime.Today;
+        // The boxes show the criteria, as when the document is opened: Play searches what they hold.
+        UI.Call(document, "MyDoScreenSetup");
 
         Run(document);
         Assert.Equal(["a.txt", "d.txt"], Found(document));
@@ -81,6 +84,23 @@ public class SearchJobTests : UITest
         search.IncludeSubfolders = false;
         Run(document);
         Assert.Equal(["a.txt"], Found(document));
+    }
+
+    [Fact]
+    public void PlayAndSaveTakeWhatIsTypedInTheBoxes()
+    {
+        File("a.txt", "alpha");
+        File("b.txt", "beta");
+        var document = SearchDocument(_folder);
+
+        UI.Find<TextBox>(UI.Find<UCSearchContents>(document), "txtItem").Text = "alpha";
+        Run(document);
+        Assert.Equal(["a.txt"], Found(document));
+
+        UI.Find<TextBox>(UI.Find<UCSearchAdditional>(document), "txtAdvSizeOne").Text = "6";
+        var path = Path.Combine(_folder, "typed.ezff");
+        UI.Call(document, "MyDoSaveDocument", path);
+        Assert.Equal(6, PelneRix.GeneralLib.Main.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.SizeOne);
     }
 
     [Fact]

@@ -107,4 +107,16 @@ public class SearchRuleTests : IDisposable
         search.ContentPatterns = [];
         Assert.True(Check(ContentMatchType.Any, new DirectoryInfo(_folder), out _));
     }
+
+    [Fact]
+    public void AnEmptyFileContainsNoneOfThePatterns()
+    {
+        var empty = File("empty.txt", "");
+        var search = new SearchData { ContentsComplex = true, ContentPatterns = ["TODO"], ContentMatchTp = ContentMatchType.Any };
+        var count = 0;
+
+        Assert.False(search.CheckContents(empty, new ProcessData(search), 0, ref count));
+        search.ContentMatchTp = ContentMatchType.None;
+        Assert.True(search.CheckContents(empty, new ProcessData(search), 0, ref count));
+    }
 }

@@ -95,6 +95,26 @@ internal static class UI
     }
 
     /// <summary>
+    /// Runs an action and gives the titles of the dialogs it opened, each closed as it is seen.
+    /// </summary>
+    public static List<string> DialogsShownBy(Action action)
+    {
+        var shown = new List<string>();
+        using var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            {
+                shown.Add(dialog.Text);
+                dialog.Close();
+            }
+        };
+        timer.Start();
+        action();
+        return shown;
+    }
+
+    /// <summary>
     /// Closes any dialog still open at two ticks five seconds apart, so a job that asks what its
     /// test does not answer fails the test instead of stopping the run.
     /// </summary>

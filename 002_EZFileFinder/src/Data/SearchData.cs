@@ -273,8 +273,8 @@ public class SearchData {
 
 	/// <summary>
 	/// A folder has no text to search, so it matches only when no content patterns are set. For
-	/// files, an empty file or one above maxFileSize never matches once patterns exist; a
-	/// maxFileSize of 0 or less means no size limit.
+	/// files, once patterns exist, an empty file matches only None and one above maxFileSize never
+	/// matches; a maxFileSize of 0 or less means no size limit.
 	/// </summary>
 	public bool CheckContents(FileSystemInfo info, ProcessData process, long maxFileSize, ref int matchCount) {
 		if (info is DirectoryInfo) {
@@ -287,7 +287,7 @@ public class SearchData {
 			else {
 				FileInfo file = (FileInfo)info;
 				if (file.Length == 0 || (maxFileSize > 0 && file.Length > maxFileSize)) {
-					return false;
+					return file.Length == 0 && process.SearchContentsType == ContentMatchType.None;
 				}
 				else {
 					string data = File.ReadAllText(file.FullName);

@@ -81,6 +81,7 @@ internal partial class DocumentForm : PelneRix.TabDocumentInterface.DocumentWind
 
     protected override void MyDoSaveDocument(string filename)
     {
+        ValidateChildren();
         if (_data != null)
         {
             DataHelper.ObjectToXMLFile(filename, _data);
@@ -156,7 +157,7 @@ internal partial class DocumentForm : PelneRix.TabDocumentInterface.DocumentWind
     /// </summary>
     private JobData? _jobHandler_JobPreStart()
     {
-
+        ValidateChildren();
         if (_data == null)
         {
             return null;

@@ -181,29 +181,14 @@ public class Options : IOptions
     }
 
     /// <summary>
-    /// Appends new non-empty items and then sorts the whole list, whichever list is chosen.
+    /// Adds each item through RecentOrFavsAddItem, so the chosen list keeps its own rule.
     /// </summary>
     public void RecentOrFavsAddFromList(bool recent, SearchData.ListType type, string[] items)
     {
-        List<string>? list = GetList(recent, type);
-
-        if (list == null)
-        {
-            return;
-        }
-
         foreach (string item in items)
         {
-            if (!string.IsNullOrEmpty(item))
-            {
-                if (!list.Contains(item))
-                {
-                    list.Add(item);
-                }
-            }
+            RecentOrFavsAddItem(recent, type, item);
         }
-
-        list.Sort();
     }
 
     /// <summary>

@@ -169,9 +169,9 @@ public partial class UCList : UserControl
 	private void AddFileList(System.Collections.Specialized.StringCollection files)
 	{
 		if (_list == null) return;
-		// Unlike AddString, duplicates are not skipped here.
+		// As in AddString, entries already in the list are skipped.
 		foreach (var f in files)
-			if (f != null)
+			if (f != null && !_list.Contains(f))
 			{
 				lvwListMain.Items.Add(f);
 				_list.Add(f);

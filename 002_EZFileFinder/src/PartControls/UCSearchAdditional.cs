@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using EZFileFinder.Data;
 using static EZFileFinder.Data.SearchData;
+using DataHelper = PelneRix.GeneralLib.Main;
 
 namespace EZFileFinder.PartControls;
 
@@ -214,7 +215,7 @@ public partial class UCSearchAdditional : UserControl
 
     /// <summary>
     /// Runs on any field's Validated event and copies every control into SearchData at once, then
-    /// reports one Modified change.
+    /// reports one Modified change when a value changed.
     /// </summary>
     private void GetValues()
     {
@@ -223,6 +224,7 @@ public partial class UCSearchAdditional : UserControl
             return;
         }
 
+        string before = DataHelper.ObjectToXmlString(_data.SearchData);
         _data.SearchData.Date = chkAdvDate.Checked;
         GetDateType();
         _data.SearchData.DateOne = dtpAdvDateFrom.Value;
@@ -250,7 +252,10 @@ public partial class UCSearchAdditional : UserControl
         _data.SearchData.HiddenFiles = chkAdvHidden.Checked;
         _data.SearchData.SystemFiles = chkAdvSystem.Checked;
 
-        Modified?.Invoke(this);
+        if (DataHelper.ObjectToXmlString(_data.SearchData) != before)
+        {
+            Modified?.Invoke(this);
+        }
     }
 
     /// <summary>

@@ -91,12 +91,7 @@ public class UCSearchContents : UserControl
 
     private void txtItem_Validated(object sender, EventArgs e)
     {
-        // An empty box is never written back, so clearing the text leaves the last saved pattern
-        // in place.
-        if (!string.IsNullOrEmpty(txtItem.Text))
-        {
-            GetValues();
-        }
+        GetValues();
     }
 
     private void chkRegExp_Click(object sender, EventArgs e)
