@@ -169,6 +169,51 @@ public class DocumentTests : UITest
         Assert.Equal(-1, Tabs.TabPageToIndex(first));
     }
 
+    [Fact]
+    public void ClosingATabLeftOfTheActiveOneKeepsTheActiveDocument()
+    {
+        NewDocument();
+        var second = NewDocument();
+        NewDocument();
+        Tabs.SetActiveTab(1);
+
+        Tabs.TryClose(0);
+
+        Assert.Same(second, Active);
+        Assert.EndsWith(Tabs.TabPageFromIndex(0).Text, _form.Text);
+    }
+
+    [Fact]
+    public void OnlyTheCloseBoxPressedClosesAndTheReleaseSelectsNoTab()
+    {
+        NewDocument();
+        SaveAs(NewDocument(), "a-search-with-a-much-longer-name.ezff");
+        var third = NewDocument();
+        var panel = UI.All(Tabs).First(c => c.GetType().Name == "TabPanel");
+        var firstClose = Center(Tabs.TabPageFromIndex(0).CloseBounds);
+
+        UI.Call(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, firstClose.X, firstClose.Y, 0));
+        var thirdClose = Center(Tabs.TabPageFromIndex(2).CloseBounds);
+        UI.Call(panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, thirdClose.X, thirdClose.Y, 0));
+        Assert.Equal(3, Tabs.TabPageCount);
+
+        UI.Click(panel, firstClose);
+        Assert.Equal(2, Tabs.TabPageCount);
+        Assert.Same(third, Active);
+    }
+
+    [Fact]
+    public void SaveAllSavesOnlyTheDocumentsWithChanges()
+    {
+        var changed = NewDocument();
+        var path = SaveAs(changed, "changed.ezff");
+        NewDocument();
+        TypeFolder(changed, _folder);
+
+        Assert.Empty(UI.DialogsShownBy(() => UI.ClickMenu(_form, "File", "Save All")));
+        Assert.Equal(_folder, XmlFile.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.FolderPath);
+    }
+
     private static Point Center(Rectangle rectangle) => new(rectangle.X + rectangle.Width / 2, rectangle.Y + rectangle.Height / 2);
 
     [Fact]

@@ -79,6 +79,8 @@ public class JobStatusStrip : System.Windows.Forms.StatusStrip
         Size = new System.Drawing.Size (478, 29);
         TabIndex = 1;
         Text = "this";
+        // A StatusStrip shows its items' tooltips only when asked to.
+        ShowItemToolTips = true;
 
         //
         // _tsbPlay

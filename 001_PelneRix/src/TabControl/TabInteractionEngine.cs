@@ -26,6 +26,10 @@ internal class TabInteractionEngine
     private bool _scrollRightPressed = false;
     private bool _scrollStartPressed=false;
     private bool _scrollEndPressed=false;
+    /// <summary>
+    /// The tab whose close button the last press was on; a close fires only for this tab.
+    /// </summary>
+    private TabItem _closePressedTab;
 
     // ── Public state ──────────────────────────────────────────────────────────
 
@@ -241,6 +245,7 @@ internal class TabInteractionEngine
         if (closeTab != null)
         {
             ClosePressed = true;
+            _closePressedTab = closeTab;
             _owner.Invalidate();
             return;
         }
@@ -299,10 +304,14 @@ internal class TabInteractionEngine
         // hit.
         var overClose = HitTestClose(pt);
 
-        // Close button: only fires if the press started on the close button.
-        if (ClosePressed && overClose != null)
+        // Close button: only fires if the press started on this tab's close button, and a release
+        // that closes a tab selects none.
+        if (ClosePressed && overClose == _closePressedTab)
         {
+            ClosePressed = false;
             CloseClicked?.Invoke(this, new TabItemEventArgs(overClose));
+            _owner.Invalidate();
+            return;
         }
 
         ClosePressed = false;

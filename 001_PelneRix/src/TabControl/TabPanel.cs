@@ -234,8 +234,9 @@ internal class TabPanel : Control
         }
         else
         {
-            // Force refresh if selected index unchanged but items shifted
-            int keepIndex = _selectedIndex;
+            // The selection follows the selected tab when a tab left of it is removed, and the
+            // refresh is forced either way, since the items shifted.
+            int keepIndex = removedIndex < _selectedIndex ? _selectedIndex - 1 : _selectedIndex;
             // Reset so the setter below does not short-circuit; the content host and event must
             // follow the shifted item.
             _selectedIndex = -1;

@@ -62,7 +62,11 @@ namespace PelneRix.TabDocumentInterface
 		{
 			for (int i = 0; i < tabContainer1.TabPageCount; i++)
 			{
-				(tabContainer1.TabPageFromIndex(i).Content as DocumentWindow)?.SaveDocument();
+				// Documents without changes are skipped, so an untouched new one asks for no name.
+				if (tabContainer1.TabPageFromIndex(i).Content is DocumentWindow { ModifiedHandler.Modified: true } document)
+				{
+					document.SaveDocument();
+				}
 			}
 		}
 
