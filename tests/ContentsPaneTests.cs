@@ -97,6 +97,18 @@ public class ContentsPaneTests : UITest
     }
 
     [Fact]
+    public void ATabStaysATabAndOtherControlCharactersAreMarked()
+    {
+        var file = Path.Combine(_folder, "tabs.txt");
+        File.WriteAllText(file, "\tneedle\tend\u0001");
+        UI.Find<UCResults>(_document).AddFiles([new ResultFile(file)]);
+
+        ShowFiles(2);
+
+        Assert.Contains("<td class=\"linetext\">\t<span class=\"found\" id=\"span0\" onclick=\"Item_Select(0)\">needle</span>\tend\uFFFD</td>", Page);
+    }
+
+    [Fact]
     public void TheToolbarSwitchesOrientationHeadersAndClears()
     {
         ShowFiles(1);

@@ -155,9 +155,48 @@ public class ResultsListTests : UITest
         UI.OnNextDialog(dialog => UI.SaveAs(dialog, tab, 1));
         Key(Keys.Control | Keys.E);
 
-        Assert.StartsWith("Name,Size,Modified Date" + Environment.NewLine + "b.txt,30 B,", File.ReadAllText(csv));
+        Assert.StartsWith("\"Name\",\"Size\",\"Modified Date\"" + Environment.NewLine + "\"b.txt\",\"30 B\",", File.ReadAllText(csv));
         Assert.Equal(5, File.ReadAllLines(tab).Length);
         Assert.StartsWith("Name\tSize\tModified Date" + Environment.NewLine + "b.txt\t30 B\t", File.ReadAllText(tab));
+    }
+
+    [Fact]
+    public void CsvFieldsReadBackWhateverTheirCommasAndQuotes()
+    {
+        var names = new[] { "a,b.txt", "q\"uote.txt" };
+        foreach (var name in names)
+            File.WriteAllText(Path.Combine(_folder, name), "x");
+        UI.Find<UCResults>(_document).AddFiles(names.Select(name => new ResultFile(Path.Combine(_folder, name))).ToList());
+        Click("tsbShortName");
+        var csv = Path.Combine(_folder, "names.csv");
+        UI.OnNextDialog(dialog => UI.SaveAs(dialog, csv));
+
+        Click("tsbSave");
+
+        using var reader = new Microsoft.VisualBasic.FileIO.TextFieldParser(csv) { HasFieldsEnclosedInQuotes = true };
+        reader.SetDelimiters(",");
+        var fields = new List<string>();
+        while (!reader.EndOfData)
+            fields.Add(reader.ReadFields().Single());
+        Assert.Equal("Name", fields[0]);
+        Assert.Contains(names[0], fields);
+        Assert.Contains(names[1], fields);
+    }
+
+    [Fact]
+    public void UndoAndRedoMarkTheDocumentModified()
+    {
+        var path = Path.Combine(_folder, "results.ezff");
+        Select(0);
+        Key(Keys.Control | Keys.Delete);
+        UI.Call(_document, "MyDoSaveDocument", path);
+        Assert.DoesNotContain("*", _form.Text);
+
+        Key(Keys.Control | Keys.Z);
+        Assert.EndsWith(" *", _form.Text);
+        UI.Call(_document, "MyDoSaveDocument", path);
+        Key(Keys.Control | Keys.Shift | Keys.Z);
+        Assert.EndsWith(" *", _form.Text);
     }
 
     [Fact]
@@ -197,12 +236,11 @@ public class ResultsListTests : UITest
         Assert.Equal("b.txt", ((List<ResultFile>)UI.Field(contents, "_lastDrawnSelection")).Single().LeafName);
     }
 
-    [Fact]
-    public void PrintPrintsTheTitlesAndEveryRowPageAfterPage()
+    /// <summary>
+    /// Prints through the Print dialog and gives the text of what reached the PDF printer.
+    /// </summary>
+    private string Print()
     {
-        var many = Enumerable.Range(0, 120).Select(i => Path.Combine(_folder, $"row{i:000}.txt")).ToList();
-        many.ForEach(path => File.WriteAllText(path, "x"));
-        UI.Find<UCResults>(_document).AddFiles(many.Select(path => new ResultFile(path)).ToList());
         var pdfs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
         var before = Directory.Exists(pdfs) ? Directory.GetFiles(pdfs).Length : 0;
 
@@ -218,10 +256,50 @@ public class ResultsListTests : UITest
         }
         Assert.NotNull(pdf);
         Thread.Sleep(500);
-        var text = Process.Start(new ProcessStartInfo("pdftotext", $"\"{pdf}\" -") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd();
+        return Process.Start(new ProcessStartInfo("pdftotext", $"\"{pdf}\" -") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd();
+    }
+
+    [Fact]
+    public void PrintPrintsTheTitlesAndEveryRowPageAfterPage()
+    {
+        var many = Enumerable.Range(0, 120).Select(i => Path.Combine(_folder, $"row{i:000}.txt")).ToList();
+        many.ForEach(path => File.WriteAllText(path, "x"));
+        UI.Find<UCResults>(_document).AddFiles(many.Select(path => new ResultFile(path)).ToList());
+
+        var text = Print();
+
         Assert.StartsWith("Name", text.TrimStart());
         Assert.Contains("row000.txt", text);
         Assert.Contains("row119.txt", text);
         Assert.True(text.Count(c => c == '\f') >= 2);
+    }
+
+    [Fact]
+    public void PrintAfterAPreviewPrints()
+    {
+        UI.OnNextDialog(dialog => dialog.Close());
+        Click("tsmPrintPreview");
+
+        Assert.Contains("c.txt", Print());
+    }
+
+    [Fact]
+    public void AWideColumnLeavesRoomForTheOthersAndTooLongTextIsCut()
+    {
+        _list.Columns[0].Width = 400;
+        var name = new string('n', 200) + ".txt";
+        File.WriteAllText(Path.Combine(_folder, name), "x");
+        UI.Find<UCResults>(_document).AddFiles([new ResultFile(Path.Combine(_folder, name))]);
+
+        // Mono draws a unit of the printed page as a point, so these margins keep the cells on
+        // its A4 page.
+        ((System.Drawing.Printing.PageSettings)UI.Field(_results, "_printPageSettings")).Margins = new System.Drawing.Printing.Margins(50, 250, 50, 350);
+
+        var text = Print();
+
+        Assert.Contains("Date", text);
+        Assert.Contains("30 B", text);
+        Assert.Contains(DateTime.Now.Year + " ", text);
+        Assert.DoesNotContain(name, text);
     }
 }

@@ -26,7 +26,9 @@ public class ResultsRuleTests
         Assert.True(Sorting.Sort("Size", folder, small) > 0);
         Assert.Equal(0, Sorting.Sort("Size", folder, Entry("/y", attributes: FileAttributes.Directory)));
 
-        Assert.True(Sorting.Sort("Name", Entry("/x/Z"), Entry("/x/a")) < 0);
+        Assert.True(Sorting.Sort("Name", Entry("/x/a"), Entry("/x/Z")) < 0);
+        Assert.True(Sorting.Sort("Full Name", Entry("/x/a"), Entry("/X/b")) < 0);
+        Assert.True(Sorting.Sort("Extension", Entry("/b/f.TXT", extension: ".TXT"), Entry("/a/f.txt", extension: ".txt")) > 0);
         Assert.True(Sorting.Sort("Extension", Entry("/b/f.txt", extension: ".txt"), Entry("/a/f.txt", extension: ".txt")) > 0);
         Assert.True(Sorting.Sort("Extension", Entry("/b/f.log", extension: ".log"), Entry("/a/f.txt", extension: ".txt")) < 0);
         Assert.True(Sorting.Sort("Attributes", Entry("/b", attributes: FileAttributes.Hidden), Entry("/a", attributes: FileAttributes.Hidden)) > 0);

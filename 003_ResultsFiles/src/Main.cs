@@ -82,10 +82,10 @@ namespace ResultsFiles
             switch (columnName)
             {
                 case ColumnName:
-                    // Ordinal comparison is case-sensitive, so "Z" sorts before "a".
-                    return string.Compare(f1.LeafName, f2.LeafName, StringComparison.Ordinal);
+                    // File names ignore case, so "a" sorts before "Z".
+                    return string.Compare(f1.LeafName, f2.LeafName, StringComparison.OrdinalIgnoreCase);
                 case ColumnFullName:
-                    return string.Compare(f1.FullName, f2.FullName, StringComparison.Ordinal);
+                    return string.Compare(f1.FullName, f2.FullName, StringComparison.OrdinalIgnoreCase);
                 // Both size columns sort by the byte count. Directories are equal to each other
                 // and come after every file, so a 10-byte file sorts before any folder.
                 case "Size":
@@ -110,10 +110,10 @@ namespace ResultsFiles
                 case "Extension":
                     // Ties on extension fall back to full name, so the order does not depend on
                     // input order.
-                    var oneEx = string.Compare(f1.Extension, f2.Extension, StringComparison.Ordinal);
+                    var oneEx = string.Compare(f1.Extension, f2.Extension, StringComparison.OrdinalIgnoreCase);
                     if (oneEx == 0)
                     {
-                        return string.Compare(f1.FullName, f2.FullName, StringComparison.Ordinal);
+                        return string.Compare(f1.FullName, f2.FullName, StringComparison.OrdinalIgnoreCase);
                     }
                     else
                     {
@@ -127,7 +127,7 @@ namespace ResultsFiles
                     var twoEx = string.Compare(sAttOne, sAttTwo, StringComparison.Ordinal);
                     if (twoEx == 0)
                     {
-                        return string.Compare(f1.FullName, f2.FullName, StringComparison.Ordinal);
+                        return string.Compare(f1.FullName, f2.FullName, StringComparison.OrdinalIgnoreCase);
                     }
                     else
                     {

@@ -521,8 +521,14 @@ namespace ResultsFiles
 
         // from MSDN PrintDocument example: https://msdn.microsoft.com/en-us/library/fthdccyz(v=vs.110).aspx
 
+        /// <summary>
+        /// Print and preview each start from the standard controller, since a preview or print
+        /// dialog may leave its own on the document, and each takes the Page Setup choices.
+        /// </summary>
         private void tsmPrintPreview_Click_1(object sender, EventArgs e)
         {
+            _printDocument.PrintController = new StandardPrintController();
+            _printDocument.PrinterSettings = _printPrinterSettings;
             PrintPreviewDialog1.Document = _printDocument;
             PrintPreviewDialog1.Document.DefaultPageSettings = _printPageSettings;
             PrintPreviewDialog1.ShowDialog(this);
@@ -530,6 +536,7 @@ namespace ResultsFiles
 
         private void tsmPrint_Click_1(object sender, EventArgs e)
         {
+            _printDocument.PrinterSettings = _printPrinterSettings;
             PrintDialog1.Document = _printDocument;
             PrintDialog1.Document.DefaultPageSettings = _printPageSettings;
 
@@ -542,6 +549,7 @@ namespace ResultsFiles
                 _printDocument.PrinterSettings = PrintDialog1.PrinterSettings;
 
                 // This will finally print the document.
+                _printDocument.PrintController = new StandardPrintController();
                 _printDocument.Print();
             }
         }
@@ -559,18 +567,32 @@ namespace ResultsFiles
         }
 
         /// <summary>
-        /// Prints the list as it is shown: the column titles, then one line a row, with a tab stop
-        /// at each column's width, as many lines as fit a page, page after page.
+        /// Prints the list as it is shown: the column titles, then one line a row, each value in
+        /// its own cell, the column widths scaled to fill the width between the margins and text
+        /// that does not fit its cell cut, as many lines as fit a page, page after page.
         /// </summary>
         private void _printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
-            using var format = new StringFormat();
-            format.SetTabStops(0, lvwMain.Columns.Cast<ColumnHeader>().Select(col => (float)col.Width).ToArray());
+            var widths = lvwMain.Columns.Cast<ColumnHeader>().Select(col => (float)col.Width).ToArray();
+            var scale = e.MarginBounds.Width / widths.Sum();
             var lineHeight = lvwMain.Font.GetHeight(e.Graphics);
             float y = e.MarginBounds.Top;
             while (_printLine < _printLines.Length && y + lineHeight <= e.MarginBounds.Bottom)
             {
-                e.Graphics.DrawString(_printLines[_printLine], lvwMain.Font, Brushes.Black, e.MarginBounds.Left, y, format);
+                float x = e.MarginBounds.Left;
+                var values = _printLines[_printLine].Split('\t');
+                for (var i = 0; i < values.Length && i < widths.Length; i++)
+                {
+                    var text = values[i];
+                    while (text.Length > 0 && e.Graphics.MeasureString(text, lvwMain.Font).Width > widths[i] * scale)
+                    {
+                        text = text.Substring(0, text.Length - 1);
+                    }
+
+                    e.Graphics.DrawString(text, lvwMain.Font, Brushes.Black, x, y);
+                    x += widths[i] * scale;
+                }
+
                 _printLine++;
                 y += lineHeight;
             }
@@ -1228,7 +1250,7 @@ namespace ResultsFiles
         /// Builds a header line of the current column titles, then one line per file. In Details
         /// mode the values come from the Visible settings columns in order, which must match the
         /// header count so that only the last field has no separator. Example with three columns
-        /// and CSV: "Name,Size,Date" and then "a.txt,12,…".
+        /// and CSV: "Name","Size","Date" and then "a.txt","12",….
         /// </summary>
         private string GetString(List<ResultFile> files, SeparatorType separatorType)
         {
@@ -1244,31 +1266,7 @@ namespace ResultsFiles
             // construct header line
             for (var i = 0; i <= lastColNo; i++)
             {
-                string value = lvwMain.Columns[i].Text;
-                if (i < lastColNo)
-                {
-                    switch (separatorType)
-                    {
-                        case SeparatorType.Csv:
-                            // Only double quotes are doubled for CSV; fields are not put inside
-                            // quotes.
-                            sb.Append(value.Replace("\"", "\"\"")).Append(',');
-                            break;
-
-                        case SeparatorType.Tab:
-                            sb.Append(value).Append('\t');
-                            break;
-
-                        case SeparatorType.Space:
-                            sb.Append(value).Append(' ');
-                            break;
-                    }
-
-                    continue;
-                }
-
-                // end of line
-                sb.Append(value);
+                AppendItem(separatorType, sb, i, lastColNo, lvwMain.Columns[i].Text);
             }
 
             sb.AppendLine();
@@ -1312,18 +1310,23 @@ namespace ResultsFiles
         /// <summary>
         /// Writes one field. Every column before lastColNo is followed by the separator, and the
         /// last column is not. A null value is written as an empty field so the columns stay
-        /// aligned.
+        /// aligned. A CSV field is put inside double quotes, its own double quotes doubled.
         /// </summary>
         private static void AppendItem(SeparatorType separatorType, StringBuilder line, int colNo, int lastColNo, string? text)
         {
             text ??= string.Empty;
+
+            if (separatorType == SeparatorType.Csv)
+            {
+                text = "\"" + text.Replace("\"", "\"\"") + "\"";
+            }
 
             if (colNo < lastColNo)
             {
                 switch (separatorType)
                 {
                     case SeparatorType.Csv:
-                        line.Append(text.Replace("\"", "\"\"")).Append(',');
+                        line.Append(text).Append(',');
                         break;
 
                     case SeparatorType.Tab:
@@ -1586,6 +1589,8 @@ namespace ResultsFiles
                 {
                     HandleRedoItem(item);
                 }
+
+                Modified?.Invoke(this);
             }
 
             SetupItems();
@@ -1683,6 +1688,8 @@ namespace ResultsFiles
                 {
                     HandleUndoItem(item);
                 }
+
+                Modified?.Invoke(this);
             }
 
             // Runs even when nothing could be undone, so the view always matches Files afterwards.

@@ -498,10 +498,14 @@ namespace EZFileFinder.PartControls
                                         switch (ch)
                                         {
                                             // Line breaks are not copied, because each line
-                                            // already gets its own table row. Other control
-                                            // characters are replaced with U+FFFD.
+                                            // already gets its own table row. A tab stays a
+                                            // tab, and other control characters are replaced
+                                            // with U+FFFD.
                                             case LF:
                                             case CR:
+                                                break;
+                                            case '\t':
+                                                sb.Append(ch);
                                                 break;
                                             case '<':
                                                 sb.Append("&lt;");
