@@ -19,6 +19,14 @@ public class DocumentTests : UITest
     }
 
     /// <summary>
+    /// Text typed into Find Text, not yet left.
+    /// </summary>
+    private static void TypeFindText(DocumentForm document, string text)
+    {
+        UI.Find<TextBox>(UI.Find<UCSearchContents>(document), "txtItem").Text = text;
+    }
+
+    /// <summary>
     /// What Save As does once its dialog has given the file name.
     /// </summary>
     private string SaveAs(DocumentForm document, string name)
@@ -112,17 +120,17 @@ public class DocumentTests : UITest
     }
 
     [Fact]
-    public void CloseAsksAndYesSavesAModifiedDocument()
+    public void CloseAsksAboutWhatIsTypedAndYesSavesIt()
     {
         var document = NewDocument();
         var path = SaveAs(document, "three.ezff");
-        TypeFolder(document, _folder);
+        TypeFindText(document, "typed");
 
         UI.OnNextDialog(dialog => UI.Press(dialog, "Yes"));
         UI.ClickMenu(_form, "File", "Close");
 
         Assert.Equal(0, Tabs.TabPageCount);
-        Assert.Equal(_folder, XmlFile.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.FolderPath);
+        Assert.Equal("typed", XmlFile.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.ContentPattern);
     }
 
     [Fact]
@@ -203,15 +211,15 @@ public class DocumentTests : UITest
     }
 
     [Fact]
-    public void SaveAllSavesOnlyTheDocumentsWithChanges()
+    public void SaveAllSavesWhatIsTypedAndOnlyTheDocumentsWithChanges()
     {
         var changed = NewDocument();
         var path = SaveAs(changed, "changed.ezff");
         NewDocument();
-        TypeFolder(changed, _folder);
+        TypeFindText(changed, "typed");
 
         Assert.Empty(UI.DialogsShownBy(() => UI.ClickMenu(_form, "File", "Save All")));
-        Assert.Equal(_folder, XmlFile.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.FolderPath);
+        Assert.Equal("typed", XmlFile.ObjectFromXMLFile<EZFileFinder.Data.Data>(path).SearchData.ContentPattern);
     }
 
     private static Point Center(Rectangle rectangle) => new(rectangle.X + rectangle.Width / 2, rectangle.Y + rectangle.Height / 2);

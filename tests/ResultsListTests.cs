@@ -224,6 +224,38 @@ public class ResultsListTests : UITest
     }
 
     [Fact]
+    public void CtrlShiftFOpensTheContainingFolderAndCtrlShiftOOpensTheFile()
+    {
+        var called = Path.Combine(_folder, "called");
+        var bin = Directory.CreateDirectory(Path.Combine(_folder, "bin")).FullName;
+        var explorer = Path.Combine(bin, "explorer.exe");
+        var script = Path.Combine(_folder, "run.sh");
+        foreach (var file in new[] { explorer, script })
+            File.WriteAllText(file, "#!/bin/sh\necho \"$0 $@\" >> " + called + "\n");
+        Process.Start("chmod", $"+x {explorer} {script}").WaitForExit();
+        UI.Find<UCResults>(_document).AddFiles([new ResultFile(script)]);
+        var preview = new PreviewKeyDownEventArgs(Keys.Control | Keys.Shift | Keys.O);
+        UI.Call(_list, "OnPreviewKeyDown", preview);
+        Assert.True(preview.IsInputKey, "the File menu's Ctrl+Shift+O would take the key");
+        var path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+        try
+        {
+            Select(Array.IndexOf(Rows, "run.sh"));
+            Key(Keys.Control | Keys.Shift | Keys.F);
+            Key(Keys.Control | Keys.Shift | Keys.O);
+
+            for (var i = 0; i < 100 && (!File.Exists(called) || File.ReadAllLines(called).Length < 2); i++)
+                Thread.Sleep(50);
+            Assert.Equal([explorer + " /select," + script, script + " "], File.ReadAllLines(called).OrderBy(line => line));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+        }
+    }
+
+    [Fact]
     public void ShowFilesAndADoubleClickHandTheSelectionToTheContentsPane()
     {
         var contents = UI.Find<UCResultsContents>(_document);

@@ -299,6 +299,17 @@ namespace ResultsFiles
         }
 
         /// <summary>
+        /// Ctrl+Shift+O is also the File menu's shortcut; in the list it opens the selected files.
+        /// </summary>
+        private void lvwMain_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyData == (Keys.Control | Keys.Shift | Keys.O))
+            {
+                e.IsInputKey = true;
+            }
+        }
+
+        /// <summary>
         /// Ctrl+Shift acts on the files on disk, Ctrl alone acts on the list entries, and Alt
         /// combinations are left to the menus. Keys not listed reset Handled so they still reach
         /// the ListView.
@@ -333,6 +344,14 @@ namespace ResultsFiles
 
                     case Keys.Z:
                         HandleRedo();
+                        break;
+
+                    case Keys.F:
+                        FileOpenParent();
+                        break;
+
+                    case Keys.O:
+                        FileOpen();
                         break;
 
                     default:
@@ -1916,6 +1935,7 @@ namespace ResultsFiles
             lvwMain.ItemDrag += lvwMain_ItemDrag_1;
             lvwMain.RetrieveVirtualItem += lvwMain_RetrieveVirtualItem;
             lvwMain.KeyDown += lvwMain_KeyDown_1;
+            lvwMain.PreviewKeyDown += lvwMain_PreviewKeyDown;
 
             // ContextMenuStrip1
             ContextMenuStrip1.Items.AddRange(new ToolStripItem[]

@@ -293,6 +293,7 @@ namespace PelneRix.TabDocumentInterface
 		/// </summary>
 		internal bool CanClose()
 		{
+			ValidateChildren();
 			if (MyCanClose())
 			{
 				if (_modifiedHandler?.CheckOkToContinue() == true)
