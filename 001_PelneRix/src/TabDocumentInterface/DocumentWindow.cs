@@ -288,8 +288,8 @@ namespace PelneRix.TabDocumentInterface
 		}
 
 		/// <summary>
-		/// CheckOkToContinue is consulted only when MyCanClose agrees. False from either keeps the
-		/// document open.
+		/// The document's boxes are validated first, so what was typed counts. CheckOkToContinue is
+		/// consulted only when MyCanClose agrees. False from either keeps the document open.
 		/// </summary>
 		internal bool CanClose()
 		{

@@ -62,7 +62,8 @@ namespace PelneRix.TabDocumentInterface
 		{
 			for (int i = 0; i < tabContainer1.TabPageCount; i++)
 			{
-				// Documents without changes are skipped, so an untouched new one asks for no name.
+				// Each document's boxes are validated first, so what was typed counts; documents without
+				// changes are skipped, so an untouched new one asks for no name.
 				if (tabContainer1.TabPageFromIndex(i).Content is DocumentWindow document && document.ValidateChildren() && document.ModifiedHandler?.Modified == true)
 				{
 					document.SaveDocument();
