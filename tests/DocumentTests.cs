@@ -96,6 +96,11 @@ public class DocumentTests : UITest
         Assert.Equal(_folder, UI.Find<TextBox>(UI.Find<UCSearchFolders>(opened), "txtItem").Text);
         Assert.Equal(1, UI.Find<TabControl>(opened, "tclOne").SelectedIndex);
         Assert.Equal(_folder, Data(opened).Results.Files.Single().FullName);
+        using (var notShown = new MainForm())
+        {
+            notShown.OpenDocument(path);
+            Assert.Equal(1, UI.Find<TabContainer>(notShown).TabPageCount);
+        }
 
         var text = Path.Combine(_folder, "notes.txt");
         File.WriteAllText(text, "not a search");
@@ -162,10 +167,19 @@ public class DocumentTests : UITest
     [Fact]
     public void ManyTabsScrollAndTheCloseBoxClosesATab()
     {
-        for (var i = 0; i < 12; i++)
-            NewDocument();
+        NewDocument();
         var panel = UI.All(Tabs).First(c => c.GetType().Name == "TabPanel");
         var layout = (TabLayoutEngine)UI.Field(panel, "_layout");
+        var grown = Tabs.TabPageFromIndex(0);
+        while (!layout.CanScrollStart)
+            grown.Text += "q";
+        // The scroll buttons show before a tab reaches them, and go with the last tab.
+        Assert.True(grown.Bounds.Right < layout.ScrollStartRect.Left);
+        Tabs.TryClose(0);
+        Assert.False(layout.CanScrollStart);
+
+        for (var i = 0; i < 12; i++)
+            NewDocument();
         var first = Tabs.TabPageFromIndex(0);
         Assert.True(first.Bounds.Right < 0);
 

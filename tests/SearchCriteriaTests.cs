@@ -270,6 +270,9 @@ public class SearchCriteriaTests : UITest
 
         Assert.Equal("Error", error);
         Assert.Equal(7 * 1024, options.GetMaxFileSize());
+        // Options of another type under the same key are a file of their own.
+        Assert.NotNull(PelneRix.OptionsHandler.Main.LoadOptions<PelneRix.RecentHandler.Data.RecentOptions>("options"));
+        Assert.Same(options, MyOptions.MyOptions);
         options.MaxFileSizeValue = value;
         options.MaxFileSizeType = type;
     }

@@ -276,13 +276,11 @@ public class JobHandler
             // Finished is queued after Completed, Cancelled or Aborted, so it always runs last on
             // the UI thread.
             ReportFinished (dataObject);
-            // Synchronous Invoke; the UI is set to None before _worker is cleared, so Play could
-            // still see a live thread in that gap.
+            // Cleared before the synchronous Invoke sets the UI to None, so a Play that None
+            // enables starts a new job instead of resuming this ending thread.
+            _worker = null;
             UpdateStatusStrip (JobStatus.None);
         }
-
-        // Cleared last, after the thread's final UI update, so IsJobRunning stays true until then.
-        _worker = null;
     }
 
     private bool InvokeRequired

@@ -44,7 +44,7 @@ internal class LoadedOptions
 /// </remarks>
 public static class Main
 {
-    // Dictionary to keep track of loaded and stored options
+    // Dictionary to keep track of loaded and stored options, keyed by their file path
     private static readonly Dictionary<string, LoadedOptions> _options;
 
     /// <summary>
@@ -208,8 +208,9 @@ public static class Main
         if (o == null)
             throw new Exception ("Cannot create class " + typeof (T).FullName);
 
-        // Store in dictionary for later OnAppExit serialization
-        _options.Add (key, new LoadedOptions (filePath, o));
+        // Store in dictionary for later OnAppExit serialization; loading the same file again
+        // replaces the earlier entry.
+        _options[filePath] = new LoadedOptions (filePath, o);
         // The same instance is kept in the dictionary, so caller edits to it are what gets saved
         // on exit.
         return o;
@@ -224,9 +225,7 @@ public static class Main
     /// <exception cref="KeyNotFoundException">Thrown when the specified key is not found.</exception>
     public static T LookupOptions<T> (string key)
     {
-        // The cast throws InvalidCastException, not KeyNotFoundException, if the key was loaded
-        // with a different type.
-        if (_options.TryGetValue (key, out var options))
+        if (_options.TryGetValue (GetOptionsPath (key, typeof (T)), out var options))
             return (T) options.Options;
 
         throw new KeyNotFoundException($"Key '{key}' not found or not of type {typeof(T).Name}.");
@@ -258,12 +257,10 @@ public static class Main
     /// <exception cref="Exception">Thrown when the options cannot be created.</exception>
     public static T LookupOrLoadOptions<T> (string appName, string key)
     {
-        // Keyed by key only, so the appName argument is ignored once the key is already loaded.
-        if (_options.TryGetValue (key, out var options))
+        if (_options.TryGetValue (GetOptionsPath (appName, key, typeof (T)), out var options))
             return (T) options.Options;
 
-        // LoadOptions adds the key to the dictionary; calling LoadOptions directly for a key that
-        // is already loaded throws on the duplicate add.
+        // LoadOptions adds the options to the dictionary, so the next lookup finds them.
         return LoadOptions<T> (appName, key);
     }
 

@@ -90,9 +90,11 @@ internal class TabLayoutEngine
     /// </summary>
     public void LayoutTabs(IList<TabItem> tabs, Rectangle stripBounds, int scrollOffset, Font font)
     {
-        // On empty input the tab bounds and scroll rects from the previous pass stay in place.
+        // On empty input there is nothing to scroll, so the scroll buttons go; on a zero width the
+        // previous pass stays in place.
         if (tabs.Count == 0)
         {
+            ScrollEndRect = ScrollRightRect = ScrollLeftRect = ScrollStartRect = Rectangle.Empty;
             return;
         }
         else if (stripBounds.Width == 0)
@@ -139,9 +141,9 @@ internal class TabLayoutEngine
             // Strips the origin and the offset back out, leaving the full unscrolled width of all
             // tabs including the trailing gap.
             int lastTabRightEdge = startX - (stripBounds.X + 4) + scrollOffset;
-            // Reserves 20 pixels of the strip; the space the scroll buttons take is not
-            // subtracted.
-            int visibleWidth = stripBounds.Width - 20;
+            // The tabs must end 20 pixels before the place of the scroll buttons, or the buttons
+            // show.
+            int visibleWidth = ButtonsLeftPosition(stripBounds) - 20;
             int maxScroll = Math.Max(0, lastTabRightEdge - visibleWidth);
 
             bool canScrollNext = scrollOffset < maxScroll;

@@ -118,10 +118,11 @@ internal class TabPanel : Control
             UpdateContentHost();
             Invalidate();
 
-            if (SelectedTab != null)
+            if (SelectedTab != null && IsHandleCreated)
             {
                 // Focus is posted for later, so the content gets focus after the current handler
-                // and the layout have finished.
+                // and the layout have finished. Without a window handle there is nothing to post to
+                // nor to focus yet.
                 BeginInvoke(new Action(() =>
                {
                    SelectedTab?.Content?.Focus();

@@ -33,6 +33,8 @@ namespace PelneRix.TabControl
             _toolTip = new ToolTip();
             _hoverTimer = new Timer { Interval = 500 };
             _hoverTimer.Tick += HoverTimer_Tick;
+            // Both go with the owner, so no tick reaches a disposed owner.
+            _owner.Disposed += (sender, e) => { _hoverTimer.Dispose(); _toolTip.Dispose(); };
         }
         #endregion
 
