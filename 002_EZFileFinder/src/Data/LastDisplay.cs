@@ -58,6 +58,7 @@ namespace EZFileFinder.Data
 			ResultsSplitterHorizontal = false;
 			ContentsHeaders = true;
 			ContentsTextType = TextType.Found;
+			ContentsDisplayType = ResultsDisplaySettings.DisplayType.ShortName;
 		}
 	}
 }

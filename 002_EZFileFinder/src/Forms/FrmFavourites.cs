@@ -36,7 +36,7 @@ public partial class FrmFavourites
 	/// <summary> Display the change favs form.</summary>
 	public static string Display(bool recent, SearchData.ListType listType)
 	{
-		var frm = new FrmFavourites(recent, listType);
+		using var frm = new FrmFavourites(recent, listType);
 		frm.CenterToScreen();
 		frm.ShowFormDialog();
 

@@ -25,7 +25,7 @@ public class FrmOptions : global::System.Windows.Forms.Form
     }
     public static bool Display()
     {
-        var dlg = new FrmOptions();
+        using var dlg = new FrmOptions();
         var options = Options.MyOptions;
         dlg._activated = false;
         dlg.FontDialog.Font = options.Font;

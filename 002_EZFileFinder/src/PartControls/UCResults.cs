@@ -160,10 +160,10 @@ namespace EZFileFinder.PartControls
         private void CheckMinSplitterPos()
         {
             int newSplitterPos = SplitContainer1.SplitterDistance;
-            // A minimized or not-yet-laid-out control has zero size, and the clamp would then
-            // produce a negative distance, which SplitContainer rejects, so the current distance
-            // is left unchanged.
-            if (Height <= 0 || Width <= 0)
+            // A minimized, not-yet-laid-out or very small control is under 40 pixels high or 60
+            // wide, and the clamp would then produce a negative distance, which SplitContainer
+            // rejects, so the current distance is left unchanged.
+            if (Height < 40 || Width < 60)
             {
                 return;
             }

@@ -80,6 +80,12 @@ public class UCSearchFolders : UserControl
         GetValues();
     }
 
+    private void txtItem_Validated(object sender, EventArgs e)
+    {
+        // A typed folder becomes recent once the box is left, not at each keystroke.
+        Options.Options.MyOptions.RecentOrFavsAddItem(true, SearchData.ListType.Folders, txtItem.Text);
+    }
+
     private void cmdBrowse1_Click(object sender, EventArgs e)
     {
         // Ctrl+click browses for files instead of folders.
@@ -218,11 +224,13 @@ public class UCSearchFolders : UserControl
         var value = txtItem.Text;
 
         // Runs on every keystroke via TextChanged; the comparison keeps unchanged text from being
-        // re-added to the recent list or raising Modified again.
+        // re-added to the recent list or raising Modified again. Text typed into the box is left
+        // to txtItem_Validated, so its prefixes do not fill the recent list.
         if (_data.SearchData.FolderPath != value)
         {
             _data.SearchData.FolderPath = value;
-            Options.Options.MyOptions.RecentOrFavsAddItem(true, SearchData.ListType.Folders, value);
+            if (!txtItem.Focused)
+                Options.Options.MyOptions.RecentOrFavsAddItem(true, SearchData.ListType.Folders, value);
             Modified?.Invoke(this);
         }
     }
@@ -403,6 +411,7 @@ public class UCSearchFolders : UserControl
         this.txtItem.TabIndex = 2;
         this.txtItem.TextChanged += new EventHandler(this.txtItem_TextChanged);
         this.txtItem.KeyDown += txtItem_KeyDown;
+        this.txtItem.Validated += txtItem_Validated;
         // 
         // cmdBrowse1
         // 

@@ -71,6 +71,11 @@ public class UCSearchTypes : global::System.Windows.Forms.UserControl
     {
         GetValues();
     }
+    private void txtItem_Validated(object sender, EventArgs e)
+    {
+        // A typed mask becomes recent once the box is left, not at each keystroke.
+        EZFileFinder.Options.Options.MyOptions.RecentOrFavsAddItem(true, Data.SearchData.ListType.Types, txtItem.Text);
+    }
     private void UctrlHeader1_MinMax(object sender, EventArgs e)
     {
         if (_data is null)
@@ -150,7 +155,9 @@ public class UCSearchTypes : global::System.Windows.Forms.UserControl
         if (_data.SearchData.FileTypePattern != typeFilter)
         {
             _data.SearchData.FileTypePattern = typeFilter;
-            EZFileFinder.Options.Options.MyOptions.RecentOrFavsAddItem(true, Data.SearchData.ListType.Types, typeFilter);
+            // Text typed into the box is left to txtItem_Validated.
+            if (!txtItem.Focused)
+                EZFileFinder.Options.Options.MyOptions.RecentOrFavsAddItem(true, Data.SearchData.ListType.Types, typeFilter);
             Modified?.Invoke(this);
         }
     }
@@ -257,6 +264,7 @@ public class UCSearchTypes : global::System.Windows.Forms.UserControl
         txtItem.TabIndex = 2;
         txtItem.TextChanged += txtItem_TextChanged;
         txtItem.KeyDown += txtItem_KeyDown;
+        txtItem.Validated += txtItem_Validated;
         // 
         // pnlTop
         //
