@@ -197,14 +197,15 @@ namespace ResultsFiles
         }
 
         /// <summary>
-        /// Rebuilds LastDisplay.FilesColumns in the new on-screen order. Each shown column is taken
+        /// Rebuilds the panel's FilesColumns, whose objects the headers carry, in the new on-screen
+        /// order; DisplayChanged then saves them as the last display. Each shown column is taken
         /// out, then all are put back by DisplayIndex, and finally the moved header is placed at
         /// its new index.
         /// </summary>
         private void lvwMain_ColumnReordered_1(object sender, ColumnReorderedEventArgs e)
         {
             var colArray = new ResultsColumn[lvwMain.Columns.Count];
-            var lastDisplay = Main.Options.LastDisplay;
+            var lastDisplay = _resultsData?.Display;
 
             foreach (ColumnHeader col in lvwMain.Columns)
             {
@@ -1402,9 +1403,10 @@ namespace ResultsFiles
         }
 
         /// <summary>
-        /// Builds the row for one file. In Details mode the first non-null value becomes the item
-        /// text and later ones become subitems. Null values are skipped. If nothing was produced
-        /// (no data, or every value null) the row falls back to the file name.
+        /// Builds the row for one file. In Details mode the first visible column's value becomes the
+        /// item text and later ones become subitems. A null value is an empty cell, so the values
+        /// after it stay under their own headers. If nothing was produced (no data, or no visible
+        /// column) the row falls back to the file name.
         /// </summary>
         private ListViewItem? CreateListViewItem(ResultsDisplaySettings.DisplayType display, ResultFile file)
         {
@@ -1431,7 +1433,7 @@ namespace ResultsFiles
                           
                                 if (value == null)
                                 {
-                                    continue;
+                                    value = string.Empty;
                                 }
                             
                                 if (item == null)
