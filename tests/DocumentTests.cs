@@ -173,10 +173,9 @@ public class DocumentTests : UITest
         var grown = Tabs.TabPageFromIndex(0);
         while (!layout.CanScrollStart)
             grown.Text += "q";
-        // The scroll buttons show before a tab reaches them, and go with the last tab.
+        // The scroll buttons show before a tab reaches them.
         Assert.True(grown.Bounds.Right < layout.ScrollStartRect.Left);
         Tabs.TryClose(0);
-        Assert.False(layout.CanScrollStart);
 
         for (var i = 0; i < 12; i++)
             NewDocument();

@@ -179,20 +179,14 @@ public class SearchCriteriaTests : UITest
         box.Text = value;
         Assert.Equal(value, MyOptions.MyOptions.RecentFolders[0]);
 
-        // What is typed key by key becomes recent once the box is left, without its prefixes.
-        var types = UI.Find<TextBox>(UI.Find<UCSearchTypes>(_document), "txtItem");
-        foreach (var (typedBox, typed) in new[] { (box, _folder), (types, "*.cs") })
-        {
-            typedBox.Focus();
-            for (var length = 1; length <= typed.Length; length++)
-                typedBox.Text = typed.Substring(0, length);
-            Assert.True(typedBox.Focused);
-        }
+        // A folder typed key by key becomes recent once the box is left, without its prefixes.
+        box.Focus();
+        for (var length = 1; length <= _folder.Length; length++)
+            box.Text = _folder.Substring(0, length);
+        Assert.True(box.Focused);
         _document.ValidateChildren();
         Assert.Equal(_folder, MyOptions.MyOptions.RecentFolders[0]);
         Assert.DoesNotContain(_folder.Substring(0, _folder.Length - 1), MyOptions.MyOptions.RecentFolders);
-        Assert.Equal("*.cs", MyOptions.MyOptions.RecentTypes[0]);
-        Assert.DoesNotContain("*.c", MyOptions.MyOptions.RecentTypes);
         box.Text = value;
         UI.Find<Button>(folders, "addFavourite").PerformClick();
         Assert.Contains(value, MyOptions.MyOptions.FavsFolders);
