@@ -63,7 +63,8 @@ public class ResultsListTests : UITest
     public void ViewsAndColumnsAreKeptForNewDocuments()
     {
         Assert.Equal(["Name", "Size", "Modified Date"], Columns(_list));
-        // A value that a file lacks is an empty cell, and the values after it stay under their headers.
+        // A value that a file lacks is an empty cell, and the values after it stay under their
+        // headers.
         UI.Find<UCResults>(_document).AddFiles([new ResultFile(Path.Combine(_folder, "a.log")) { LeafName = null }]);
         Assert.Equal(["", "10 B"], _list.Items[4].SubItems.Cast<ListViewItem.ListViewSubItem>().Take(2).Select(cell => cell.Text));
         Click("tsbLongName");
