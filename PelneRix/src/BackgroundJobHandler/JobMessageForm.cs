@@ -44,11 +44,11 @@ internal class JobMessageForm : System.Windows.Forms.Form
     /// <param name="jobHandler">The job handler whose messages are displayed to the user</param>
     public static void Display (JobHandler jobHandler)
     {
-        var lmb = new JobMessageForm();
-        lmb.DoDisplay (jobHandler);
+        var form = new JobMessageForm();
+        form.DoDisplay (jobHandler);
         // ShowDialog does not dispose the form when it is closed, so it is disposed explicitly
         // here.
-        lmb.Dispose();
+        form.Dispose();
     }
 
     private void buttonClear_Click (object? sender, EventArgs e)

@@ -30,11 +30,11 @@ public static class Main
     /// Creates a new XmlSerializer per call; for a plain type constructor the framework caches the
     /// generated serializer.
     /// </summary>
-    public static T ObjectFromXMLString<T> (string xmlFile)
+    public static T ObjectFromXMLString<T> (string xml)
     {
         var serializer = new XmlSerializer (typeof (T));
 
-        using var reader = new StringReader (xmlFile);
+        using var reader = new StringReader (xml);
         // The null-forgiving cast hides a null result, e.g. for an xsi:nil root.
         return (T) serializer.Deserialize (reader)!;
     }
@@ -200,8 +200,7 @@ public static class Main
     {
         get
         {
-            string ret = Path.Combine (System.Windows.Forms.Application.StartupPath, "helpfile.pdf");
-            return ret;
+            return Path.Combine (System.Windows.Forms.Application.StartupPath, "helpfile.pdf");
         }
     }
 
@@ -210,8 +209,7 @@ public static class Main
     /// </summary>
     public static bool HasHelpFile()
     {
-        bool ret = File.Exists (HelpFilename);
-        return ret;
+        return File.Exists (HelpFilename);
     }
 
     /// <summary>

@@ -83,7 +83,7 @@ public class ModifiedHandler
     /// <summary>
     /// Sets as a new name in preparation to save as.
     /// </summary>
-    public void SetAsDeault()
+    public void SetAsDefault()
     {
         _fileName = null;
         // The counter is static and shared across all handlers, so untitled names are unique in

@@ -66,9 +66,8 @@ public static class Main
     {
         // ApplicationData is the roaming profile folder, so settings follow the user rather than
         // the machine.
-        var localAppData = Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData);
-        var combined = Path.Combine (localAppData, "NorvoRia Software");
-        return combined;
+        var appData = Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData);
+        return Path.Combine (appData, "NorvoRia Software");
     }
 
     /// <summary>
@@ -82,10 +81,8 @@ public static class Main
         var entryAssembly = System.Reflection.Assembly.GetEntryAssembly()
             ?? throw new System.ArgumentNullException ("Assembly is null");
 
-        string produce = entryAssembly.GetName().Name
+        return entryAssembly.GetName().Name
             ?? throw new System.ArgumentNullException ("Produce name");
-
-        return produce;
     }
 
     /// <summary>
@@ -94,9 +91,7 @@ public static class Main
     /// </summary>
     public static string GetAppDataPath()
     {
-        var appName = GetAppName();
-        var combined = GetAppDataPath (appName);
-        return combined;
+        return GetAppDataPath (GetAppName());
     }
 
     /// <summary>
@@ -104,9 +99,7 @@ public static class Main
     /// </summary>
     public static string GetAppDataPath (string appName)
     {
-        var dataRoot = GetDataRoot();
-        var combined = System.IO.Path.Combine (dataRoot, appName);
-        return combined;
+        return System.IO.Path.Combine (GetDataRoot(), appName);
     }
 
     /// <summary>
@@ -116,8 +109,7 @@ public static class Main
     public static string GetOptionsPath (string appName, string key, Type T)
     {
         var name = key + "." + T.FullName;
-        var combined = GetOptionsPath (appName, name);
-        return combined;
+        return GetOptionsPath (appName, name);
     }
 
     /// <summary>
@@ -128,9 +120,7 @@ public static class Main
     /// <param name="T">The type of the options</param>
     public static string GetOptionsPath (string key, Type T)
     {
-        var appName = GetAppName();
-        var filePath = GetOptionsPath (appName, key, T);
-        return filePath;
+        return GetOptionsPath (GetAppName(), key, T);
     }
 
     /// <summary>
@@ -141,9 +131,7 @@ public static class Main
     /// <param name="fileName">The name of the file (non-path) inside the appData directory to use</param>
     public static string GetOptionsPath (string appName, string fileName)
     {
-        var appData = GetAppDataPath (appName);
-        var filePath = System.IO.Path.Combine (appData, fileName);
-        return filePath;
+        return System.IO.Path.Combine (GetAppDataPath (appName), fileName);
     }
 
     /// <summary>
@@ -153,9 +141,7 @@ public static class Main
     /// <param name="fileName">The name of the file (non-path) inside the appData directory to use</param>
     public static string GetOptionsPath (string fileName)
     {
-        var appData = GetAppDataPath();
-        var filePath = System.IO.Path.Combine (appData, fileName);
-        return filePath;
+        return System.IO.Path.Combine (GetAppDataPath(), fileName);
     }
 
     /// <summary>
@@ -167,9 +153,7 @@ public static class Main
     /// its ready to go.</returns>
     public static T LoadOptions<T> (string key)
     {
-        var appName = GetAppName();
-        var ret = LoadOptions<T> (appName, key);
-        return ret;
+        return LoadOptions<T> (GetAppName(), key);
     }
 
 
@@ -241,9 +225,7 @@ public static class Main
     /// <exception cref="Exception">Thrown when the options cannot be created.</exception>
     public static T LookupOrLoadOptions<T> (string key)
     {
-        var appName = GetAppName();
-        var ret = LookupOrLoadOptions<T> (appName, key);
-        return ret;
+        return LookupOrLoadOptions<T> (GetAppName(), key);
     }
 
     /// <summary>
@@ -270,9 +252,8 @@ public static class Main
     {
         // Each entry is saved on its own, so one failing write does not stop the others from being
         // saved.
-        foreach (var (key, value) in _options)
+        foreach (var (_, options) in _options)
         {
-            var options = value;
             try
             {
                 Type T = options.Options.GetType();

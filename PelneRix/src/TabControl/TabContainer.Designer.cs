@@ -100,10 +100,10 @@ public class TabContainer : UserControl
         }
     }
 
-    public void ScrollTabs(bool scollBack)
+    public void ScrollTabs(bool scrollBack)
     {
         int index = tabControl1.SelectedIndex;
-        if (scollBack)
+        if (scrollBack)
         {
             index--;
         }

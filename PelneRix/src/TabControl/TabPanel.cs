@@ -75,7 +75,7 @@ internal class TabPanel : Control
         _dragHoverTimer.Tick += DragHoverTimer_Tick;
     }
 
-    // ── Public API (unchanged surface) ────────────────────────────────────────
+    // ── Public API ────────────────────────────────────────────────────────────
     #region Public API
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
     public IList<TabItem> Tabs

@@ -87,8 +87,7 @@ namespace PelneRix.TabControl
             var bounds = tab.Bounds;
             // Radius 6 gives 12 px arcs at each top corner. A tab narrower than 12 px makes the
             // two arcs overlap.
-            int radius = 6;
-            using (var path = CreateTopRoundedRect(bounds, radius))
+            using (var path = CreateTopRoundedRect(bounds, TabLayoutEngine.CornerRadius))
             using (var fill = new SolidBrush(selected ? ActiveTabColor : hovered ? HoverTabColor : InactiveTabColor))
             using (var border = new Pen(BorderColor, 1f))
             {

@@ -52,7 +52,7 @@ namespace PelneRix.TabControl
         /// or before the strip's right edge if there are none. Tab bounds are read as they are now
         /// and are not updated here.
         /// </summary>
-        public void EnsureVisible(IList<TabItem> tabs, int index, Rectangle stripBounds, Rectangle scrollStartRect, int scrollStartRectX)
+        public void EnsureVisible(IList<TabItem> tabs, int index, Rectangle stripBounds, Rectangle scrollStartRect, int buttonsLeftPosition)
         {
             if (index < 0 || index >= tabs.Count) return;
             var t = tabs[index];
@@ -71,10 +71,10 @@ namespace PelneRix.TabControl
             }
             if (right > visibleRight)
             {
-                // Without scroll buttons, the overshoot is measured from scrollStartRectX rather
+                // Without scroll buttons, the overshoot is measured from buttonsLeftPosition rather
                 // than from visibleRight.
                 if (scrollStartRect == Rectangle.Empty)
-                    ScrollOffset += (right - scrollStartRectX) - 40;
+                    ScrollOffset += (right - buttonsLeftPosition) - 40;
                 else
                     ScrollOffset += right - visibleRight;
             }

@@ -68,7 +68,7 @@ namespace PelneRix.TabDocumentInterface
 		/// The subclass menu is merged into menuStrip1 before subclass screen setup runs.
 		/// menuStrip1 itself stays hidden and is exposed through MenuStrip.
 		/// </summary>
-		private void UserControlDocument_Load(object sender, EventArgs e)
+		private void DocumentWindow_Load(object sender, EventArgs e)
 		{
 			if (MyMenuStrip != null)
 			{
@@ -230,7 +230,7 @@ namespace PelneRix.TabDocumentInterface
 
 		protected virtual void MyDoSetAsDefault()
 		{
-			ModifiedHandler.SetAsDeault();
+			ModifiedHandler.SetAsDefault();
 		}
 
 		protected virtual void MyDoOpenDocument(string filename)
@@ -443,7 +443,7 @@ namespace PelneRix.TabDocumentInterface
 			Controls.Add(menuStrip1);
 			Name = "DocumentWindow";
 			Size = new System.Drawing.Size(582, 419);
-			Load += UserControlDocument_Load;
+			Load += DocumentWindow_Load;
 			menuStrip1.ResumeLayout(false);
 			menuStrip1.PerformLayout();
 			ResumeLayout(false);

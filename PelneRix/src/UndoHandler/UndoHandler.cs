@@ -38,8 +38,7 @@ namespace PelneRix.UndoHandler
 				return null;
 			}
 
-			var item = _undoItems.Pop();
-			return item;
+			return _undoItems.Pop();
 		}
 
 		public UndoItem GetRedoItem()
@@ -51,8 +50,7 @@ namespace PelneRix.UndoHandler
 				return null;
 			}
 
-			var item = _redoItems.Pop();
-			return item;
+			return _redoItems.Pop();
 		}
 
 		public bool InUndoTrans
