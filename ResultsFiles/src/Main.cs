@@ -90,13 +90,13 @@ namespace ResultsFiles
                 // and come after every file, so a 10-byte file sorts before any folder.
                 case "Size":
                 case "Real Size":
-                    var one = (f1.Attributes & FileAttributes.Directory) != 0;
-                    var two = (f2.Attributes & FileAttributes.Directory) != 0;
-                    if (one && two)
+                    var oneIsFolder = (f1.Attributes & FileAttributes.Directory) != 0;
+                    var twoIsFolder = (f2.Attributes & FileAttributes.Directory) != 0;
+                    if (oneIsFolder && twoIsFolder)
                         return 0;
-                    if (one)
+                    if (oneIsFolder)
                         return 1;
-                    if (two)
+                    if (twoIsFolder)
                         return -1;
                     if (f1.Size > f2.Size)
                         return 1;
@@ -110,28 +110,28 @@ namespace ResultsFiles
                 case "Extension":
                     // Ties on extension fall back to full name, so the order does not depend on
                     // input order.
-                    var oneEx = string.Compare(f1.Extension, f2.Extension, StringComparison.OrdinalIgnoreCase);
-                    if (oneEx == 0)
+                    var extensionOrder = string.Compare(f1.Extension, f2.Extension, StringComparison.OrdinalIgnoreCase);
+                    if (extensionOrder == 0)
                     {
                         return string.Compare(f1.FullName, f2.FullName, StringComparison.OrdinalIgnoreCase);
                     }
                     else
                     {
-                        return oneEx;
+                        return extensionOrder;
                     }
                 case "Attributes":
                     // Compares the flag names as text, not their numeric values. "Archive" sorts
                     // before "Hidden", whatever their bit values.
-                    var sAttOne = f1.Attributes.ToString();
-                    var sAttTwo = f2.Attributes.ToString();
-                    var twoEx = string.Compare(sAttOne, sAttTwo, StringComparison.Ordinal);
-                    if (twoEx == 0)
+                    var attributesOne = f1.Attributes.ToString();
+                    var attributesTwo = f2.Attributes.ToString();
+                    var attributesOrder = string.Compare(attributesOne, attributesTwo, StringComparison.Ordinal);
+                    if (attributesOrder == 0)
                     {
                         return string.Compare(f1.FullName, f2.FullName, StringComparison.OrdinalIgnoreCase);
                     }
                     else
                     {
-                        return twoEx;
+                        return attributesOrder;
                     }
             }
 

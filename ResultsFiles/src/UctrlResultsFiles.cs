@@ -178,7 +178,7 @@ namespace ResultsFiles
         /// Only Details mode stores widths, because the name views build their single column from
         /// the same settings and would overwrite a Details width.
         /// </summary>
-        private void lvwMain_ColumnWidthChanged_1(object sender, ColumnWidthChangedEventArgs e)
+        private void lvwMain_ColumnWidthChanged(object sender, ColumnWidthChangedEventArgs e)
         {
             if (_resultsData == null)
             {
@@ -202,7 +202,7 @@ namespace ResultsFiles
         /// out, then all are put back by DisplayIndex, and finally the moved header is placed at
         /// its new index.
         /// </summary>
-        private void lvwMain_ColumnReordered_1(object sender, ColumnReorderedEventArgs e)
+        private void lvwMain_ColumnReordered(object sender, ColumnReorderedEventArgs e)
         {
             var colArray = new ResultsColumn[lvwMain.Columns.Count];
             var lastDisplay = _resultsData?.Display;
@@ -226,7 +226,7 @@ namespace ResultsFiles
             DisplayChanged();
         }
 
-        private void lvwMain_ColumnClick_1(object sender, ColumnClickEventArgs e)
+        private void lvwMain_ColumnClick(object sender, ColumnClickEventArgs e)
         {
             var col = lvwMain.Columns[e.Column];
             if (_resultsData == null)
@@ -260,7 +260,7 @@ namespace ResultsFiles
         /// nothing. Alt opens the files directly; otherwise RunFiles gets the first chance to
         /// handle them.
         /// </summary>
-        private void lvwMain_ItemActivate_1(object sender, EventArgs e)
+        private void lvwMain_ItemActivate(object sender, EventArgs e)
         {
             var modkeys = Control.ModifierKeys;
             if ((modkeys & Keys.Control) != Keys.Control && (modkeys & Keys.Shift) != Keys.Shift)
@@ -280,7 +280,7 @@ namespace ResultsFiles
         /// removed from the list as an undoable list delete; the files themselves are moved by the
         /// target. A plain drag offers only a copy.
         /// </summary>
-        private void lvwMain_ItemDrag_1(object sender, ItemDragEventArgs e)
+        private void lvwMain_ItemDrag(object sender, ItemDragEventArgs e)
         {
             var dataObj = SetupDataObject();
 
@@ -315,7 +315,7 @@ namespace ResultsFiles
         /// combinations are left to the menus. Keys not listed reset Handled so they still reach
         /// the ListView.
         /// </summary>
-        private void lvwMain_KeyDown_1(object sender, KeyEventArgs e)
+        private void lvwMain_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Alt)
             {
@@ -420,7 +420,7 @@ namespace ResultsFiles
 
         }
 
-        private void UctrlResultsFiles_ClientSizeChanged_1(object sender, EventArgs e) => HandleResize();
+        private void UctrlResultsFiles_ClientSizeChanged(object sender, EventArgs e) => HandleResize();
 
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace ResultsFiles
         /// Menu items are enabled each time the menu opens, from the current selection, so they
         /// never act on an empty selection.
         /// </summary>
-        private void ContextMenuStrip1_Opening_1(object sender, CancelEventArgs e)
+        private void ContextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
             var hasSelection = HasSelection;
             tsmFileOpen.Enabled = hasSelection;
@@ -453,7 +453,7 @@ namespace ResultsFiles
             tsmSelectAll.Enabled = lvwMain.Items.Count > 0;
         }
 
-        private void tsmColumns_Click_1(object sender, EventArgs e)
+        private void tsmColumns_Click(object sender, EventArgs e)
         {
             var frm = new frmResultsColumns();
             if (_resultsData == null)
@@ -467,57 +467,57 @@ namespace ResultsFiles
             }
         }
 
-        private void tsmFileOpen_Click_1(object sender, EventArgs e)
+        private void tsmFileOpen_Click(object sender, EventArgs e)
         {
             FileOpen();
         }
 
-        private void tsmFileOpenFolder_Click_1(object sender, EventArgs e)
+        private void tsmFileOpenFolder_Click(object sender, EventArgs e)
         {
             FileOpenParent();
         }
 
-        private void tsmFileCut_Click_1(object sender, EventArgs e)
+        private void tsmFileCut_Click(object sender, EventArgs e)
         {
             FileCut();
         }
 
-        private void tsmFileCopy_Click_1(object sender, EventArgs e)
+        private void tsmFileCopy_Click(object sender, EventArgs e)
         {
             FileCopy();
         }
 
-        private void tsmFileDelete_Click_1(object sender, EventArgs e)
+        private void tsmFileDelete_Click(object sender, EventArgs e)
         {
             FileDelete();
         }
 
-        private void tsmListCut_Click_1(object sender, EventArgs e)
+        private void tsmListCut_Click(object sender, EventArgs e)
         {
             ListCut();
         }
 
-        private void tsmListCopy_Click_1(object sender, EventArgs e)
+        private void tsmListCopy_Click(object sender, EventArgs e)
         {
             ListCopy();
         }
 
-        private void tsmListDelete_Click_1(object sender, EventArgs e)
+        private void tsmListDelete_Click(object sender, EventArgs e)
         {
             ListDelete();
         }
 
-        private void tsmRefresh_Click_1(object sender, EventArgs e)
+        private void tsmRefresh_Click(object sender, EventArgs e)
         {
             RefreshResults();
         }
 
-        private void tsmSelectAll_Click_1(object sender, EventArgs e)
+        private void tsmSelectAll_Click(object sender, EventArgs e)
         {
             SelectAll();
         }
 
-        private void tsmClear_Click_1(object sender, EventArgs e)
+        private void tsmClear_Click(object sender, EventArgs e)
         {
             DeSelectAll();
         }
@@ -526,7 +526,7 @@ namespace ResultsFiles
         /// The chosen settings are kept only when the user confirms; cancel leaves the previous
         /// ones.
         /// </summary>
-        private void tsmPageSetup_Click_1(object sender, EventArgs e)
+        private void tsmPageSetup_Click(object sender, EventArgs e)
         {
             PageSetupDialog1.PageSettings = _printPageSettings;
             PageSetupDialog1.PrinterSettings = _printPrinterSettings;
@@ -545,7 +545,7 @@ namespace ResultsFiles
         /// Print and preview each start from the standard controller, since a preview or print
         /// dialog may leave its own on the document, and each takes the Page Setup choices.
         /// </summary>
-        private void tsmPrintPreview_Click_1(object sender, EventArgs e)
+        private void tsmPrintPreview_Click(object sender, EventArgs e)
         {
             _printDocument.PrintController = new StandardPrintController();
             _printDocument.PrinterSettings = _printPrinterSettings;
@@ -554,7 +554,7 @@ namespace ResultsFiles
             PrintPreviewDialog1.ShowDialog(this);
         }
 
-        private void tsmPrint_Click_1(object sender, EventArgs e)
+        private void tsmPrint_Click(object sender, EventArgs e)
         {
             _printDocument.PrinterSettings = _printPrinterSettings;
             PrintDialog1.Document = _printDocument;
@@ -620,17 +620,17 @@ namespace ResultsFiles
             e.HasMorePages = _printLine < _printLines.Length;
         }
 
-        private void tsbSave_Click_1(object sender, EventArgs e)
+        private void tsbSave_Click(object sender, EventArgs e)
         {
             ExportData();
         }
 
-        private void tsbPrint_Click_1(object sender, EventArgs e)
+        private void tsbPrint_Click(object sender, EventArgs e)
         {
             ContextMenuStrip2.Show(MousePosition);
         }
 
-        private void tsbButton_Click_1(object sender, EventArgs e)
+        private void tsbButton_Click(object sender, EventArgs e)
         {
             try
             {
@@ -642,72 +642,72 @@ namespace ResultsFiles
             }
         }
 
-        private void tsbRefresh_Click_1(object sender, EventArgs e)
+        private void tsbRefresh_Click(object sender, EventArgs e)
         {
             RefreshResults();
         }
 
-        private void tsbOpen_Click_1(object sender, EventArgs e)
+        private void tsbOpen_Click(object sender, EventArgs e)
         {
             FileOpen();
         }
 
-        private void tsbOpenParent_Click_1(object sender, EventArgs e)
+        private void tsbOpenParent_Click(object sender, EventArgs e)
         {
             FileOpenParent();
         }
 
-        private void tsbFileCut_Click_1(object sender, EventArgs e)
+        private void tsbFileCut_Click(object sender, EventArgs e)
         {
             FileCut();
         }
 
-        private void tsbFileCopy_Click_1(object sender, EventArgs e)
+        private void tsbFileCopy_Click(object sender, EventArgs e)
         {
             FileCopy();
         }
 
-        private void tsbFileDelete_Click_1(object sender, EventArgs e)
+        private void tsbFileDelete_Click(object sender, EventArgs e)
         {
             FileDelete();
         }
 
-        private void tsbListCut_Click_1(object sender, EventArgs e)
+        private void tsbListCut_Click(object sender, EventArgs e)
         {
             ListCut();
         }
 
-        private void tsbListCopy_Click_1(object sender, EventArgs e)
+        private void tsbListCopy_Click(object sender, EventArgs e)
         {
             ListCopy();
         }
 
-        private void tsbListDelete_Click_1(object sender, EventArgs e)
+        private void tsbListDelete_Click(object sender, EventArgs e)
         {
             ListDelete();
         }
 
-        private void tsbShortName_Click_1(object sender, EventArgs e)
+        private void tsbShortName_Click(object sender, EventArgs e)
         {
             SetDisplay(ResultsDisplaySettings.DisplayType.ShortName, false);
         }
 
-        private void tsbLongName_Click_1(object sender, EventArgs e)
+        private void tsbLongName_Click(object sender, EventArgs e)
         {
             SetDisplay(ResultsDisplaySettings.DisplayType.LongName, false);
         }
 
-        private void tsbDetails_Click_1(object sender, EventArgs e)
+        private void tsbDetails_Click(object sender, EventArgs e)
         {
             SetDisplay(ResultsDisplaySettings.DisplayType.Details, false);
         }
 
-        private void tsbUndo_Click_1(object sender, EventArgs e)
+        private void tsbUndo_Click(object sender, EventArgs e)
         {
             HandleUndo();
         }
 
-        private void tsbRedo_Click_1(object sender, EventArgs e)
+        private void tsbRedo_Click(object sender, EventArgs e)
         {
             HandleRedo();
         }
@@ -742,11 +742,11 @@ namespace ResultsFiles
             switch (_resultsData.Display.FilesDisplayType)
             {
                 case ResultsDisplaySettings.DisplayType.ShortName:
-                    returnVal = Main.Sort("Name", fileX, fileY);
+                    returnVal = Main.Sort(Main.ColumnName, fileX, fileY);
                     break;
 
                 case ResultsDisplaySettings.DisplayType.LongName:
-                    returnVal = Main.Sort("Full Name", fileX, fileY);
+                    returnVal = Main.Sort(Main.ColumnFullName, fileX, fileY);
                     break;
 
                 case ResultsDisplaySettings.DisplayType.Details:
@@ -794,11 +794,11 @@ namespace ResultsFiles
                 switch (_resultsData.Display.FilesDisplayType)
                 {
                     case ResultsDisplaySettings.DisplayType.ShortName:
-                        visible = col.Name == "Name";
+                        visible = col.Name == Main.ColumnName;
                         break;
 
                     case ResultsDisplaySettings.DisplayType.LongName:
-                        visible = col.Name == "Full Name";
+                        visible = col.Name == Main.ColumnFullName;
                         break;
 
                     default:
@@ -1049,16 +1049,12 @@ namespace ResultsFiles
 
         private static string ResultFileToXML(ResultFile resultFile)
         {
-            var xml = PelneRix.GeneralLib.Main.ObjectToXmlString(resultFile);
-
-            return xml;
+            return PelneRix.GeneralLib.Main.ObjectToXmlString(resultFile);
         }
 
         private static ResultFile ResultFileFromXML(string resultFileXML)
         {
-            var resultFile = PelneRix.GeneralLib.Main.ObjectFromXMLString<ResultFile>(resultFileXML);
-
-            return resultFile;
+            return PelneRix.GeneralLib.Main.ObjectFromXMLString<ResultFile>(resultFileXML);
         }
 
         /// <summary>
@@ -1300,11 +1296,11 @@ namespace ResultsFiles
                 switch (_resultsData.Display.FilesDisplayType)
                 {
                     case ResultsDisplaySettings.DisplayType.ShortName:
-                        AppendItem(separatorType, line, 0, lastColNo, Main.GetDisplayValue("Name", file));
+                        AppendItem(separatorType, line, 0, lastColNo, Main.GetDisplayValue(Main.ColumnName, file));
                         break;
 
                     case ResultsDisplaySettings.DisplayType.LongName:
-                        AppendItem(separatorType, line, 0, lastColNo, Main.GetDisplayValue("Full Name", file));
+                        AppendItem(separatorType, line, 0, lastColNo, Main.GetDisplayValue(Main.ColumnFullName, file));
                         break;
 
                     case ResultsDisplaySettings.DisplayType.Details:
@@ -1417,11 +1413,11 @@ namespace ResultsFiles
                 switch (display)
                 {
                     case ResultsDisplaySettings.DisplayType.ShortName:
-                        item = new ListViewItem(Main.GetDisplayValue("Name", file));
+                        item = new ListViewItem(Main.GetDisplayValue(Main.ColumnName, file));
                         break;
 
                     case ResultsDisplaySettings.DisplayType.LongName:
-                        item = new ListViewItem(Main.GetDisplayValue("Full Name", file));
+                        item = new ListViewItem(Main.GetDisplayValue(Main.ColumnFullName, file));
                         break;
 
                     case ResultsDisplaySettings.DisplayType.Details:
@@ -1450,7 +1446,7 @@ namespace ResultsFiles
                 }
             }
 
-            item ??= new ListViewItem(Main.GetDisplayValue("Name", file));
+            item ??= new ListViewItem(Main.GetDisplayValue(Main.ColumnName, file));
 
             return item;
         }
@@ -1597,10 +1593,10 @@ namespace ResultsFiles
                     _undoHandler.UndoBeginTrans(itemTrans.Name);
                     while (itemTrans.Items.Count > 0)
                     {
-                        var i2 = itemTrans.Items.Pop();
-                        if (i2 != null)
+                        var transItem = itemTrans.Items.Pop();
+                        if (transItem != null)
                         {
-                            HandleRedoItem(i2);
+                            HandleRedoItem(transItem);
                         }
                     }
 
@@ -1696,10 +1692,10 @@ namespace ResultsFiles
                     // the order they were recorded. Popping also empties the transaction.
                     while (itemTrans.Items.Count > 0)
                     {
-                        var i2 = itemTrans.Items.Pop();
-                        if (i2 != null)
+                        var transItem = itemTrans.Items.Pop();
+                        if (transItem != null)
                         {
-                            HandleUndoItem(i2);
+                            HandleUndoItem(transItem);
                         }
                     }
 
@@ -1930,13 +1926,13 @@ namespace ResultsFiles
             lvwMain.View = View.Details;
             lvwMain.VirtualMode = true;
             lvwMain.CacheVirtualItems += lvwMain_CacheVirtualItems;
-            lvwMain.ColumnClick += lvwMain_ColumnClick_1;
-            lvwMain.ColumnReordered += lvwMain_ColumnReordered_1;
-            lvwMain.ColumnWidthChanged += lvwMain_ColumnWidthChanged_1;
-            lvwMain.ItemActivate += lvwMain_ItemActivate_1;
-            lvwMain.ItemDrag += lvwMain_ItemDrag_1;
+            lvwMain.ColumnClick += lvwMain_ColumnClick;
+            lvwMain.ColumnReordered += lvwMain_ColumnReordered;
+            lvwMain.ColumnWidthChanged += lvwMain_ColumnWidthChanged;
+            lvwMain.ItemActivate += lvwMain_ItemActivate;
+            lvwMain.ItemDrag += lvwMain_ItemDrag;
             lvwMain.RetrieveVirtualItem += lvwMain_RetrieveVirtualItem;
-            lvwMain.KeyDown += lvwMain_KeyDown_1;
+            lvwMain.KeyDown += lvwMain_KeyDown;
             lvwMain.PreviewKeyDown += lvwMain_PreviewKeyDown;
 
             // ContextMenuStrip1
@@ -1948,13 +1944,13 @@ namespace ResultsFiles
             });
             ContextMenuStrip1.Name = "ContextMenuStrip1";
             ContextMenuStrip1.Size = new Size(246, 298);
-            ContextMenuStrip1.Opening += ContextMenuStrip1_Opening_1;
+            ContextMenuStrip1.Opening += ContextMenuStrip1_Opening;
 
             // tsmColumns
             tsmColumns.Name = "tsmColumns";
             tsmColumns.Size = new Size(245, 22);
             tsmColumns.Text = "Columns...";
-            tsmColumns.Click += tsmColumns_Click_1;
+            tsmColumns.Click += tsmColumns_Click;
 
             // ToolStripSeparator6
             ToolStripSeparator6.Name = "ToolStripSeparator6";
@@ -1965,14 +1961,14 @@ namespace ResultsFiles
             tsmFileOpenFolder.ShortcutKeyDisplayString = "";
             tsmFileOpenFolder.Size = new Size(245, 22);
             tsmFileOpenFolder.Text = "Open Containing Folder";
-            tsmFileOpenFolder.Click += tsmFileOpenFolder_Click_1;
+            tsmFileOpenFolder.Click += tsmFileOpenFolder_Click;
 
             // tsmFileOpen
             tsmFileOpen.Name = "tsmFileOpen";
             tsmFileOpen.ShortcutKeyDisplayString = "Alt + Dbl Click";
             tsmFileOpen.Size = new Size(245, 22);
             tsmFileOpen.Text = "Open File/Folder";
-            tsmFileOpen.Click += tsmFileOpen_Click_1;
+            tsmFileOpen.Click += tsmFileOpen_Click;
 
             // ToolStripSeparator5
             ToolStripSeparator5.Name = "ToolStripSeparator5";
@@ -1983,21 +1979,21 @@ namespace ResultsFiles
             tsmListCut.ShortcutKeyDisplayString = "Ctrl+X";
             tsmListCut.Size = new Size(245, 22);
             tsmListCut.Text = "List Cut";
-            tsmListCut.Click += tsmListCut_Click_1;
+            tsmListCut.Click += tsmListCut_Click;
 
             // tsmListCopy
             tsmListCopy.Name = "tsmListCopy";
             tsmListCopy.ShortcutKeyDisplayString = "Ctrl+C";
             tsmListCopy.Size = new Size(245, 22);
             tsmListCopy.Text = "List Copy";
-            tsmListCopy.Click += tsmListCopy_Click_1;
+            tsmListCopy.Click += tsmListCopy_Click;
 
             // tsmListDelete
             tsmListDelete.Name = "tsmListDelete";
             tsmListDelete.ShortcutKeyDisplayString = "Ctrl+Delete";
             tsmListDelete.Size = new Size(245, 22);
             tsmListDelete.Text = "List Delete";
-            tsmListDelete.Click += tsmListDelete_Click_1;
+            tsmListDelete.Click += tsmListDelete_Click;
 
             // ToolStripSeparator4
             ToolStripSeparator4.Name = "ToolStripSeparator4";
@@ -2008,21 +2004,21 @@ namespace ResultsFiles
             tsmFileCut.ShortcutKeyDisplayString = "Ctrl+Shift+X";
             tsmFileCut.Size = new Size(245, 22);
             tsmFileCut.Text = "File Cut";
-            tsmFileCut.Click += tsmFileCut_Click_1;
+            tsmFileCut.Click += tsmFileCut_Click;
 
             // tsmFileCopy
             tsmFileCopy.Name = "tsmFileCopy";
             tsmFileCopy.ShortcutKeyDisplayString = "Ctrl+Shift+C";
             tsmFileCopy.Size = new Size(245, 22);
             tsmFileCopy.Text = "File Copy";
-            tsmFileCopy.Click += tsmFileCopy_Click_1;
+            tsmFileCopy.Click += tsmFileCopy_Click;
 
             // tsmFileDelete
             tsmFileDelete.Name = "tsmFileDelete";
             tsmFileDelete.ShortcutKeyDisplayString = "Ctrl+Shift+Delete";
             tsmFileDelete.Size = new Size(245, 22);
             tsmFileDelete.Text = "File Delete";
-            tsmFileDelete.Click += tsmFileDelete_Click_1;
+            tsmFileDelete.Click += tsmFileDelete_Click;
 
             // ToolStripSeparator7
             ToolStripSeparator7.Name = "ToolStripSeparator7";
@@ -2033,7 +2029,7 @@ namespace ResultsFiles
             tsmRefresh.ShortcutKeyDisplayString = "F5";
             tsmRefresh.Size = new Size(245, 22);
             tsmRefresh.Text = "Refresh";
-            tsmRefresh.Click += tsmRefresh_Click_1;
+            tsmRefresh.Click += tsmRefresh_Click;
 
             // ToolStripSeparator8
             ToolStripSeparator8.Name = "ToolStripSeparator8";
@@ -2044,13 +2040,13 @@ namespace ResultsFiles
             tsmSelectAll.ShortcutKeyDisplayString = "Ctrl+A";
             tsmSelectAll.Size = new Size(245, 22);
             tsmSelectAll.Text = "Select All";
-            tsmSelectAll.Click += tsmSelectAll_Click_1;
+            tsmSelectAll.Click += tsmSelectAll_Click;
 
             // tsmClear
             tsmClear.Name = "tsmClear";
             tsmClear.Size = new Size(245, 22);
             tsmClear.Text = "Clear Selection";
-            tsmClear.Click += tsmClear_Click_1;
+            tsmClear.Click += tsmClear_Click;
 
             // ImageList1
             ImageList1.ColorDepth = ColorDepth.Depth32Bit;
@@ -2084,7 +2080,7 @@ namespace ResultsFiles
             tsmPrint.Name = "tsmPrint";
             tsmPrint.Size = new Size(152, 22);
             tsmPrint.Text = "Print...";
-            tsmPrint.Click += tsmPrint_Click_1;
+            tsmPrint.Click += tsmPrint_Click;
 
             // PrintDialog1
             PrintDialog1.UseEXDialog = true;
@@ -2098,13 +2094,13 @@ namespace ResultsFiles
             tsmPageSetup.Name = "tsmPageSetup";
             tsmPageSetup.Size = new Size(152, 22);
             tsmPageSetup.Text = "Page Setup...";
-            tsmPageSetup.Click += tsmPageSetup_Click_1;
+            tsmPageSetup.Click += tsmPageSetup_Click;
 
             // tsmPrintPreview
             tsmPrintPreview.Name = "tsmPrintPreview";
             tsmPrintPreview.Size = new Size(152, 22);
             tsmPrintPreview.Text = "Print Preview...";
-            tsmPrintPreview.Click += tsmPrintPreview_Click_1;
+            tsmPrintPreview.Click += tsmPrintPreview_Click;
 
             // ToolStrip1
             ToolStrip1.GripStyle = ToolStripGripStyle.Hidden;
@@ -2130,7 +2126,7 @@ namespace ResultsFiles
             tsbSave.Size = new Size(23, 22);
             tsbSave.Text = "ToolStripButton2";
             tsbSave.ToolTipText = "Export view contents (<ctrl>E)";
-            tsbSave.Click += tsbSave_Click_1;
+            tsbSave.Click += tsbSave_Click;
 
             // tsbPrint
             tsbPrint.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2140,7 +2136,7 @@ namespace ResultsFiles
             tsbPrint.Size = new Size(23, 22);
             tsbPrint.Text = "ToolStripButton1";
             tsbPrint.ToolTipText = "Print view contents";
-            tsbPrint.Click += tsbPrint_Click_1;
+            tsbPrint.Click += tsbPrint_Click;
 
             // tsbRefresh
             tsbRefresh.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2150,7 +2146,7 @@ namespace ResultsFiles
             tsbRefresh.Size = new Size(23, 22);
             tsbRefresh.Text = "ToolStripButton1";
             tsbRefresh.ToolTipText = "Refresh Details (F5)";
-            tsbRefresh.Click += tsbRefresh_Click_1;
+            tsbRefresh.Click += tsbRefresh_Click;
 
             // tsbButton
             tsbButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2161,7 +2157,7 @@ namespace ResultsFiles
             tsbButton.Text = "ToolStripButton1";
             tsbButton.ToolTipText = "View files";
             tsbButton.Visible = false;
-            tsbButton.Click += tsbButton_Click_1;
+            tsbButton.Click += tsbButton_Click;
 
             // ToolStripSeparator1
             ToolStripSeparator1.Name = "ToolStripSeparator1";
@@ -2175,7 +2171,7 @@ namespace ResultsFiles
             tsbListCut.Size = new Size(23, 22);
             tsbListCut.Text = "ToolStripButton3";
             tsbListCut.ToolTipText = "Cut List Item(s)   (<ctrl>X)";
-            tsbListCut.Click += tsbListCut_Click_1;
+            tsbListCut.Click += tsbListCut_Click;
 
             // tsbListCopy
             tsbListCopy.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2185,7 +2181,7 @@ namespace ResultsFiles
             tsbListCopy.Size = new Size(23, 22);
             tsbListCopy.Text = "ToolStripButton4";
             tsbListCopy.ToolTipText = "Copy List Item(s)  (<ctrl>C)";
-            tsbListCopy.Click += tsbListCopy_Click_1;
+            tsbListCopy.Click += tsbListCopy_Click;
 
             // tsbListDelete
             tsbListDelete.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2195,7 +2191,7 @@ namespace ResultsFiles
             tsbListDelete.Size = new Size(23, 22);
             tsbListDelete.Text = "ToolStripButton5";
             tsbListDelete.ToolTipText = "Delete List Item(s) (<ctrl><Delete>)";
-            tsbListDelete.Click += tsbListDelete_Click_1;
+            tsbListDelete.Click += tsbListDelete_Click;
 
             // tsbUndo
             tsbUndo.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2205,7 +2201,7 @@ namespace ResultsFiles
             tsbUndo.Size = new Size(23, 22);
             tsbUndo.Text = "ToolStripButton1";
             tsbUndo.ToolTipText = "Undo (<ctrl> Z)";
-            tsbUndo.Click += tsbUndo_Click_1;
+            tsbUndo.Click += tsbUndo_Click;
 
             // tsbRedo
             tsbRedo.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2215,7 +2211,7 @@ namespace ResultsFiles
             tsbRedo.Size = new Size(23, 22);
             tsbRedo.Text = "ToolStripButton1";
             tsbRedo.ToolTipText = "Redo (<ctrl><shift> Z)";
-            tsbRedo.Click += tsbRedo_Click_1;
+            tsbRedo.Click += tsbRedo_Click;
 
             // ToolStripLabel1
             ToolStripLabel1.BackColor = Color.Transparent;
@@ -2231,7 +2227,7 @@ namespace ResultsFiles
             tsbOpenParent.Size = new Size(23, 22);
             tsbOpenParent.Text = "ToolStripButton2";
             tsbOpenParent.ToolTipText = "Open containing folder (<ctrl><shift>F)";
-            tsbOpenParent.Click += tsbOpenParent_Click_1;
+            tsbOpenParent.Click += tsbOpenParent_Click;
 
             // tsbOpen
             tsbOpen.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2241,7 +2237,7 @@ namespace ResultsFiles
             tsbOpen.Size = new Size(23, 22);
             tsbOpen.Text = "ToolStripButton1";
             tsbOpen.ToolTipText = "Open File/Folder (<ctrl><shift>O)";
-            tsbOpen.Click += tsbOpen_Click_1;
+            tsbOpen.Click += tsbOpen_Click;
 
             // tsbFileCut
             tsbFileCut.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2251,7 +2247,7 @@ namespace ResultsFiles
             tsbFileCut.Size = new Size(23, 22);
             tsbFileCut.Text = "ToolStripButton3";
             tsbFileCut.ToolTipText = "Cut File(s)  (<ctrl><shift>X)";
-            tsbFileCut.Click += tsbFileCut_Click_1;
+            tsbFileCut.Click += tsbFileCut_Click;
 
             // tsbFileCopy
             tsbFileCopy.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2261,7 +2257,7 @@ namespace ResultsFiles
             tsbFileCopy.Size = new Size(23, 22);
             tsbFileCopy.Text = "ToolStripButton4";
             tsbFileCopy.ToolTipText = "Copy File(s) (<ctrl><shift>C)";
-            tsbFileCopy.Click += tsbFileCopy_Click_1;
+            tsbFileCopy.Click += tsbFileCopy_Click;
 
             // tsbFileDelete
             tsbFileDelete.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2271,7 +2267,7 @@ namespace ResultsFiles
             tsbFileDelete.Size = new Size(23, 22);
             tsbFileDelete.Text = "ToolStripButton5";
             tsbFileDelete.ToolTipText = "Delete File(s)  (<ctrl><shift><Delete>)";
-            tsbFileDelete.Click += tsbFileDelete_Click_1;
+            tsbFileDelete.Click += tsbFileDelete_Click;
 
             // tsbShortName
             tsbShortName.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2281,7 +2277,7 @@ namespace ResultsFiles
             tsbShortName.Size = new Size(23, 22);
             tsbShortName.Text = "ToolStripButton1";
             tsbShortName.ToolTipText = "Display File Name";
-            tsbShortName.Click += tsbShortName_Click_1;
+            tsbShortName.Click += tsbShortName_Click;
 
             // tsbLongName
             tsbLongName.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2291,7 +2287,7 @@ namespace ResultsFiles
             tsbLongName.Size = new Size(23, 22);
             tsbLongName.Text = "ToolStripButton2";
             tsbLongName.ToolTipText = "Display Full File Name";
-            tsbLongName.Click += tsbLongName_Click_1;
+            tsbLongName.Click += tsbLongName_Click;
 
             // tsbDetails
             tsbDetails.DisplayStyle = ToolStripItemDisplayStyle.Image;
@@ -2301,7 +2297,7 @@ namespace ResultsFiles
             tsbDetails.Size = new Size(23, 22);
             tsbDetails.Text = "ToolStripButton3";
             tsbDetails.ToolTipText = "Display File Details";
-            tsbDetails.Click += tsbDetails_Click_1;
+            tsbDetails.Click += tsbDetails_Click;
 
             // PrintPreviewDialog1
             PrintPreviewDialog1.AutoScrollMargin = new Size(0, 0);
@@ -2320,7 +2316,7 @@ namespace ResultsFiles
             Margin = new Padding(4, 3, 4, 3);
             Name = "UctrlResultsFiles";
             Size = new Size(550, 375);
-            ClientSizeChanged += UctrlResultsFiles_ClientSizeChanged_1;
+            ClientSizeChanged += UctrlResultsFiles_ClientSizeChanged;
             ContextMenuStrip1.ResumeLayout(false);
             ContextMenuStrip2.ResumeLayout(false);
             ToolStrip1.ResumeLayout(false);

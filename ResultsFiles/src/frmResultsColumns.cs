@@ -148,7 +148,7 @@ namespace ResultsFiles
         {
             // Reset each time so the list gets focus again on this showing.
             m_Activated = false;
-            PROCPopulate(colColumns);
+            Populate(colColumns);
             if (ShowDialog() != System.Windows.Forms.DialogResult.OK)
             {
                 return false;
@@ -233,16 +233,16 @@ namespace ResultsFiles
         /// </summary>
         private void cmdReset_Click(object sender, EventArgs e)
         {
-            PROCPopulate(Main.GetListOfColumns());
+            Populate(Main.GetListOfColumns());
         }
 
         /// <summary>
         /// Each item's check box starts from its Visible flag.
         /// </summary>
-        private void PROCPopulate(List<Data.ResultsColumn> oCol)
+        private void Populate(List<Data.ResultsColumn> columns)
         {
             CheckedListBox1.Items.Clear();
-            foreach (Data.ResultsColumn oThisCol in oCol)
+            foreach (Data.ResultsColumn oThisCol in columns)
                 CheckedListBox1.Items.Add(oThisCol, oThisCol.Visible);
         }
     }

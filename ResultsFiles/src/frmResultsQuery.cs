@@ -128,12 +128,10 @@ namespace ResultsFiles
 
             switch (iState)
             {
-                case 1 // ALWAYS
-:
+                case 1: // ALWAYS
                     return true;
 
-                case 2 // NEVER
-:
+                case 2: // NEVER
                     return false;
 
                 default:
