@@ -53,8 +53,7 @@ internal partial class DocumentForm : PelneRix.TabDocumentInterface.DocumentWind
     {
         // A file that does not deserialise into Data is rejected with an exception instead of
         // opening empty.
-        Data.Data data = DataHelper.ObjectFromXMLFile<Data.Data>(filename) ?? throw new Exception("Bad file format");
-        _data = data;
+        _data = DataHelper.ObjectFromXMLFile<Data.Data>(filename) ?? throw new Exception("Bad file format");
 
         base.MyDoOpenDocument(filename);
     }
@@ -396,9 +395,7 @@ internal partial class DocumentForm : PelneRix.TabDocumentInterface.DocumentWind
                 continue;
             }
 
-            string? stringMessage = null;
-
-            stringMessage = message.Message;
+            string? stringMessage = message.Message;
 
             if (message.ResultFile != null)
             {

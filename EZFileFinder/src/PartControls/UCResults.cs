@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Y = ResultsFiles.Data;
+using ResultsFiles.Data;
 
 
 namespace EZFileFinder.PartControls
@@ -53,19 +53,19 @@ namespace EZFileFinder.PartControls
             UctrlResultsContents1.Clear();
         }
 
-        public void AddFile(ResultsFiles.Data.ResultFile file)
+        public void AddFile(ResultFile file)
         {
             UctrlResultsFiles1.AddFile(file);
         }
 
-        public void AddFiles(List<Y.ResultFile> files)
+        public void AddFiles(List<ResultFile> files)
         {
             UctrlResultsFiles1.AddFiles(files);
         }
 
         private void UctrlResultsFiles1_ButtonClicked(object sender)
         {
-            List<Y.ResultFile> selection = UctrlResultsFiles1.GetSelection();
+            List<ResultFile> selection = UctrlResultsFiles1.GetSelection();
             UctrlResultsContents1.DisplayFiles(selection);
         }
 
@@ -74,7 +74,7 @@ namespace EZFileFinder.PartControls
             Modified?.Invoke(this);
         }
 
-        private void UctrlResultsFiles1_RunFiles(object sender, List<Y.ResultFile> files, Action<bool> handledCallback)
+        private void UctrlResultsFiles1_RunFiles(object sender, List<ResultFile> files, Action<bool> handledCallback)
         {
             UctrlResultsContents1.DisplayFiles(files);
             // Reports that the files were shown here, so the files list does not handle them
@@ -120,7 +120,7 @@ namespace EZFileFinder.PartControls
             }
         }
 
-        private void UctrlResults_Resize(object sender, EventArgs e)
+        private void UCResults_Resize(object sender, EventArgs e)
         {
             CheckMinSplitterPos();
         }
@@ -255,7 +255,7 @@ namespace EZFileFinder.PartControls
             Margin = new Padding(4, 3, 4, 3);
             Name = "UCResults";
             Size = new Size(740, 502);
-            Resize += UctrlResults_Resize;
+            Resize += UCResults_Resize;
             SplitContainer1.Panel1.ResumeLayout(false);
             SplitContainer1.Panel2.ResumeLayout(false);
             ((ISupportInitialize)SplitContainer1).EndInit();

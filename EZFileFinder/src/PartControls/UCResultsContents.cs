@@ -85,17 +85,17 @@ namespace EZFileFinder.PartControls
             ChangeLayout?.Invoke(this);
         }
 
-        private void tsbSave_Click_1(object sender, EventArgs e)
+        private void tsbSave_Click(object sender, EventArgs e)
         {
             WebBrowser1.ShowSaveAsDialog();
         }
 
-        private void tsbPrint_Click_1(object sender, EventArgs e)
+        private void tsbPrint_Click(object sender, EventArgs e)
         {
             WebBrowser1.ShowPrintDialog();
         }
 
-        private void tsbOpenInBrowser_Click_1(object sender, EventArgs e)
+        private void tsbOpenInBrowser_Click(object sender, EventArgs e)
         {
             try
             {
@@ -111,7 +111,7 @@ namespace EZFileFinder.PartControls
             }
         }
 
-        private void tsbHeaders_Click_1(object sender, EventArgs e)
+        private void tsbHeaders_Click(object sender, EventArgs e)
         {
             if (_data == null)
                 return;
@@ -122,22 +122,22 @@ namespace EZFileFinder.PartControls
             BuildPage();
         }
 
-        private void tsbShortName_Click_1(object sender, EventArgs e)
+        private void tsbShortName_Click(object sender, EventArgs e)
         {
             SetDisplayType(ResultsDisplaySettings.DisplayType.ShortName);
         }
 
-        private void tsbLongName_Click_1(object sender, EventArgs e)
+        private void tsbLongName_Click(object sender, EventArgs e)
         {
             SetDisplayType(ResultsDisplaySettings.DisplayType.LongName);
         }
 
-        private void tsbDetails_Click_1(object sender, EventArgs e)
+        private void tsbDetails_Click(object sender, EventArgs e)
         {
             SetDisplayType(ResultsDisplaySettings.DisplayType.Details);
         }
 
-        private void tsbDelete_Click_1(object sender, EventArgs e)
+        private void tsbDelete_Click(object sender, EventArgs e)
         {
             // This clears the caller's list in place, since `DisplayFiles` stores the reference
             // without copying it.
@@ -145,7 +145,7 @@ namespace EZFileFinder.PartControls
             WebBrowser1.DocumentText = null;
         }
 
-        private void tsbLines_SelectedIndexChanged_1(object sender, EventArgs e)
+        private void tsbLines_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (_data == null)
                 return;
@@ -322,11 +322,11 @@ namespace EZFileFinder.PartControls
                     switch (data.LastDisplay.ContentsDisplayType)
                     {
                         case ResultsDisplaySettings.DisplayType.ShortName:
-                            sb.Append($"<td>{EncodeText(ResultsFiles.Main.GetDisplayValue("Name", file))}</td>");
+                            sb.Append($"<td>{EncodeText(ResultsFiles.Main.GetDisplayValue(ResultsFiles.Main.ColumnName, file))}</td>");
                             break;
 
                         case ResultsDisplaySettings.DisplayType.LongName:
-                            sb.Append($"<td>{EncodeText(ResultsFiles.Main.GetDisplayValue("Full Name", file))}</td>");
+                            sb.Append($"<td>{EncodeText(ResultsFiles.Main.GetDisplayValue(ResultsFiles.Main.ColumnFullName, file))}</td>");
                             break;
 
                         case ResultsDisplaySettings.DisplayType.Details:
@@ -386,7 +386,7 @@ namespace EZFileFinder.PartControls
                             int currentLine = 0;
                             int maxLine = matchesCR.Count - 1;
                             bool show = data.LastDisplay.ContentsTextType == LastDisplay.TextType.All;
-                            bool showElippse = false;
+                            bool showEllipsis = false;
                             int numPostToShow = 0;
                             int numPreShown = 0;
                             // This starts far enough below zero that the first hit never counts as
@@ -426,7 +426,7 @@ namespace EZFileFinder.PartControls
                                 bool doit = false;
                                 if (show)						// showing all
                                     doit = true;
-                                else if (showElippse)
+                                else if (showEllipsis)
                                     doit = true;
                                 else if (numPreShown > 0)			// we are inside a match, so show this line anyway
                                     doit = true;
@@ -452,7 +452,7 @@ namespace EZFileFinder.PartControls
                                         // Show every line from the backed-up position until the
                                         // highlight is reached. Reaching it clears this flag
                                         // again.
-                                        showElippse = true;
+                                        showEllipsis = true;
                                         doit = false;
                                     }
                                 }
@@ -489,7 +489,7 @@ namespace EZFileFinder.PartControls
 
                                             matchPos++;
                                             nextPos = matchPos < keys.Length ? keys[matchPos] : -1;
-                                            showElippse = false;
+                                            showEllipsis = false;
                                             // This is `plusN + 1` because the counter is also
                                             // decremented after the line holding the hit. The
                                             // result is `plusN` extra lines after it.
@@ -653,7 +653,7 @@ namespace EZFileFinder.PartControls
             tsbSave.Name = "tsbSave";
             tsbSave.Size = new Size(23, 22);
             tsbSave.ToolTipText = "Export view contents (<ctrl>E)";
-            tsbSave.Click += tsbSave_Click_1;
+            tsbSave.Click += tsbSave_Click;
             //
             // tsbPrint
             //
@@ -663,7 +663,7 @@ namespace EZFileFinder.PartControls
             tsbPrint.Name = "tsbPrint";
             tsbPrint.Size = new Size(23, 22);
             tsbPrint.ToolTipText = "Print view contents";
-            tsbPrint.Click += tsbPrint_Click_1;
+            tsbPrint.Click += tsbPrint_Click;
             //
             // tsbOpenInBrowser
             //
@@ -673,7 +673,7 @@ namespace EZFileFinder.PartControls
             tsbOpenInBrowser.Name = "tsbOpenInBrowser";
             tsbOpenInBrowser.Size = new Size(23, 22);
             tsbOpenInBrowser.ToolTipText = "Open in web browser";
-            tsbOpenInBrowser.Click += tsbOpenInBrowser_Click_1;
+            tsbOpenInBrowser.Click += tsbOpenInBrowser_Click;
             //
             // ToolStripSeparator1
             //
@@ -694,7 +694,7 @@ namespace EZFileFinder.PartControls
             tsbHeaders.Name = "tsbHeaders";
             tsbHeaders.Size = new Size(23, 22);
             tsbHeaders.ToolTipText = "Show/Hide Buttons Header";
-            tsbHeaders.Click += tsbHeaders_Click_1;
+            tsbHeaders.Click += tsbHeaders_Click;
             //
             // ToolStripSeparator2
             //
@@ -709,7 +709,7 @@ namespace EZFileFinder.PartControls
             tsbShortName.Name = "tsbShortName";
             tsbShortName.Size = new Size(23, 22);
             tsbShortName.ToolTipText = "Display File Name";
-            tsbShortName.Click += tsbShortName_Click_1;
+            tsbShortName.Click += tsbShortName_Click;
             //
             // tsbLongName
             //
@@ -719,7 +719,7 @@ namespace EZFileFinder.PartControls
             tsbLongName.Name = "tsbLongName";
             tsbLongName.Size = new Size(23, 22);
             tsbLongName.ToolTipText = "Display Full File Name";
-            tsbLongName.Click += tsbLongName_Click_1;
+            tsbLongName.Click += tsbLongName_Click;
             //
             // tsbDetails
             //
@@ -729,7 +729,7 @@ namespace EZFileFinder.PartControls
             tsbDetails.Name = "tsbDetails";
             tsbDetails.Size = new Size(23, 22);
             tsbDetails.ToolTipText = "Display File Details";
-            tsbDetails.Click += tsbDetails_Click_1;
+            tsbDetails.Click += tsbDetails_Click;
             //
             // ToolStripSeparator3
             //
@@ -744,7 +744,7 @@ namespace EZFileFinder.PartControls
             tsbLines.Name = "tsbLines";
             tsbLines.Size = new Size(122, 25);
             tsbLines.ToolTipText = "Display number of lines";
-            tsbLines.SelectedIndexChanged += tsbLines_SelectedIndexChanged_1;
+            tsbLines.SelectedIndexChanged += tsbLines_SelectedIndexChanged;
             //
             // ToolStripSeparator4
             //
@@ -759,7 +759,7 @@ namespace EZFileFinder.PartControls
             tsbDelete.Name = "tsbDelete";
             tsbDelete.Size = new Size(23, 22);
             tsbDelete.ToolTipText = "Clear Display";
-            tsbDelete.Click += tsbDelete_Click_1;
+            tsbDelete.Click += tsbDelete_Click;
             //
             // WebBrowser1
             //

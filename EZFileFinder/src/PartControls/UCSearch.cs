@@ -6,26 +6,21 @@ namespace EZFileFinder.PartControls;
 
 public partial class UCSearch : UserControl
 {
-    // Constructors
     public UCSearch()
     {
         InitializeComponent();
     }
 
-    // Events
     public event Action<object>? Modified;
 
-    // Methods
-
-    // Instance Methods
     public void SetData(Data.Data data)
     {
         _data = data;
         // All four sections get the same data instance, so an edit in one section is visible to
         // the others.
-        UctrlSearchFolders1.Setdata(data);
-        UctrlSearchTypes1.Setdata(data);
-        UctrlSearchContents1.Setdata(data);
+        UctrlSearchFolders1.SetData(data);
+        UctrlSearchTypes1.SetData(data);
+        UctrlSearchContents1.SetData(data);
         UctrlSearchAdditional1.SetData(data);
     }
     public void ReportNoSearchFolder()

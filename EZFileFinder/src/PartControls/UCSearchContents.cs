@@ -42,7 +42,7 @@ public class UCSearchContents : UserControl
     /// Must be called before the control is used; until then every handler returns without effect
     /// because _data is null.
     /// </summary>
-    public void Setdata(EZFileFinder.Data.Data data)
+    public void SetData(EZFileFinder.Data.Data data)
     {
         _data = data;
         UctrlList1.Setup(ListType.Contents, data.GetList(ListType.Contents));
@@ -169,7 +169,7 @@ public class UCSearchContents : UserControl
         SetupSize();
     }
 
-    private void UctrlDragBar1_DoResize(object sender, int offsetY)
+    private void UctrlDragBar1_DoResize(object sender, int screenY)
     {
         if (_data is null)
         {
@@ -178,7 +178,7 @@ public class UCSearchContents : UserControl
 
         // The drag bar reports a screen Y; converting it to client coordinates gives the new
         // bottom edge, which becomes the control's height.
-        int newHeight = PointToClient(new Point(0, offsetY)).Y;
+        int newHeight = PointToClient(new Point(0, screenY)).Y;
         // Reject drags that would leave the list panel under MinHeight, and skip no-op moves so
         // Modified is not raised for an unchanged height.
         if (newHeight - pnlComplex.Top >= MinHeight && newHeight != Height)

@@ -26,7 +26,7 @@ public class UCSearchFolders : UserControl
     /// Must be called before the control is used; until then every handler that needs _data returns
     /// early.
     /// </summary>
-    public void Setdata(Data.Data data)
+    public void SetData(Data.Data data)
     {
         _data = data;
 
@@ -121,7 +121,7 @@ public class UCSearchFolders : UserControl
         SetupSize();
     }
 
-    private void UctrlDragBar1_DoResize(object sender, int offsetY)
+    private void UctrlDragBar1_DoResize(object sender, int screenY)
     {
         if (_data == null)
         {
@@ -130,7 +130,7 @@ public class UCSearchFolders : UserControl
 
         // The drag bar reports a screen Y; converting it to client coordinates gives the new
         // bottom edge of this control.
-        var panelBottom = PointToClient(new Point(0, offsetY)).Y;
+        var panelBottom = PointToClient(new Point(0, screenY)).Y;
 
         // A drag that would leave the list panel under MinHeight is ignored, as is one that leaves
         // the height unchanged, so no spurious Modified is raised.

@@ -26,7 +26,7 @@ public class UCSearchTypes : global::System.Windows.Forms.UserControl
     {
         InitializeComponent();
     }
-    public void Setdata(Data.Data data)
+    public void SetData(Data.Data data)
     {
         _data = data;
         UctrlList1.Setup(Data.SearchData.ListType.Types, data?.GetList(Data.SearchData.ListType.Types));
@@ -85,11 +85,11 @@ public class UCSearchTypes : global::System.Windows.Forms.UserControl
         _data.SearchData.TypesComplex = UctrlHeader1.Maximised;
         SetupSize();
     }
-    private void UctrlDragBar1_DoResize(object sender, int offsetY)
+    private void UctrlDragBar1_DoResize(object sender, int screenY)
     {
         if (_data is null)
         { return; }
-        var height = PointToClient(new Point(0, offsetY)).Y;
+        var height = PointToClient(new Point(0, screenY)).Y;
         if (height - pnlComplex.Top >= MinHeight)
         {
             if (height != Height)
